@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component kept so scene references resolve.
+/// </summary>
+public class StoreKitEventListener : MonoBehaviour {
+}
