@@ -66,7 +66,7 @@ public class EnemyZombie02 : EnemyBase {
 		}
 
 		//-减速状态下不变行
-		if (m_CurrentState != ENEMY_STATE.ENEMY_STATE_MOVE) {
+		if (m_CurrentState != ENEMY_STATE.ENEMY_MOVE) {
 			return;
 		}
 

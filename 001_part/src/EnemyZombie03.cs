@@ -101,7 +101,7 @@ public class EnemyZombie03 : EnemyBase
 	{
 		base.ChangeState (InState);
 		
-		if( InState == ENEMY_STATE.ENEMY_STATE_MOVE )
+		if( InState == ENEMY_STATE.ENEMY_MOVE )
 		{
 			shield.PlayAnim("Walk");
 		}

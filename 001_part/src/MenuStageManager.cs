@@ -153,7 +153,7 @@ public class MenuStageManager : MonoBehaviour {
 		if(GameRunningData.m_pIns.userInfo.gem >= 10){
 			HandleOneGem();
 		}else{
-			ShopController.instance.ShowShopPanel(1,RefushDataDisplay);
+			ShopController.instance.ShowShopPanel(1,RefushDataDisplay,null);
 		}
 	}
 

@@ -154,7 +154,7 @@ public class PlotDialogManager : MonoBehaviour {
 
         // Until a typed-out line has finished, a tap only stops the shake; lines shown all at once
         // accept it at once.
-        if (curSingleDialogContent.contentShowWay != DialogContentShow_Type.ShowText_AllShow && CharacterBehavior.singleton.IsDiaplayTextEnding() == false)
+        if (curSingleDialogContent.contentShowWay != DialogContentShow_Type.ContentShoe_All && CharacterBehavior.singleton.IsDiaplayTextEnding() == false)
         {
             return;
         }

@@ -3,15 +3,6 @@ using System.Collections.Generic;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
 
-public enum BackType_Shop
-{
-	None,
-	Weapon,
-	DetailInfo,
-	Gift,
-	Gems
-}
-
 /// <summary>
 /// One shop entry. The weapon is built from its id when the entry is constructed.
 /// </summary>

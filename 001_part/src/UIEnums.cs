@@ -43,6 +43,7 @@ public enum LansquenetType
     Veteran_3Star,
     Veteran_4Star,
     SpecialTroop,
+    Unknown,
 }
 
 public enum REWARD_STATE

@@ -9,5 +9,6 @@ public enum UIGashaponButton
     ShakeScreen,
     Skip,
     Back,
-    DetailInfo
+    DetailInfo,
+    CardBox
 }

@@ -2,11 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public enum MapUIButton
-{
-	NormalOrEvent, StageNormal, StageEvent, Friend, Back, Start, AndroidSystem_BackKey
-}
-
 public class UIMenu_Stage : MonoBehaviour
 {
 	//Loading场景

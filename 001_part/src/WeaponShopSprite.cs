@@ -1,4 +1,5 @@
 using UnityEngine;
+using EasyMotion2D;
 
 public class WeaponShopSprite : DisplaySpirit {
     private int type;

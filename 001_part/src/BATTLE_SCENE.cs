@@ -1,0 +1,7 @@
+/// <summary>
+/// Scene names used as strings through ToString().
+/// </summary>
+public enum BATTLE_SCENE
+{
+	Battle
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A message to the player, kept in GameRunningData.emails.
+/// </summary>
+public class Email
+{
+}

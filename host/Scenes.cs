@@ -1,0 +1,125 @@
+// The host's scene table: each scene the game loads by name, as the GameObjects and game scripts
+// that scene holds, named as the code looks them up, with the inspector values the jobs need.
+using System;
+using System.Collections.Generic;
+using EasyMotion2D;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static readonly Dictionary<string, Action> table = new Dictionary<string, Action>
+	{
+		{ "Preload", Preload },
+		{ "Loading", Loading },
+		{ "Story", Story },
+		{ "Menu", Menu },
+		{ "Battle", Battle },
+	};
+
+	static List<GameObject> built;
+
+	/// <summary>Builds a scene: every object is made inactive first, filled, then activated in
+	/// order, so each Awake sees the scene whole, as the engine's scene load does.</summary>
+	public static void Build(string name)
+	{
+		Action make;
+		if (!table.TryGetValue(name, out make))
+		{
+			Debug.LogError("no scene " + name);
+			return;
+		}
+		built = new List<GameObject>();
+		make();
+		List<GameObject> objects = built;
+		built = null;
+		foreach (GameObject go in objects)
+			if (go != null)
+				go.SetActive(true);
+	}
+
+	/// <summary>A scene object; inactive ones stay so after the scene is built.</summary>
+	static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null)
+			go.transform.parent = parent.transform;
+		if (active)
+			built.Add(go);
+		return go;
+	}
+
+	/// <summary>A game script with its inspector values; its unset engine and UI fields get blank
+	/// placeholders.</summary>
+	static T Add<T>(GameObject go, Action<T> inspector = null) where T : Component
+	{
+		T c = go.AddComponent<T>();
+		if (inspector != null)
+			inspector(c);
+		Engine.FillPlaceholders(c);
+		return c;
+	}
+
+	/// <summary>A sprite animation whose clip fires an event at its end, where a job waits for the
+	/// clip's end.</summary>
+	static SpriteAnimation Clip(GameObject go, string clipName, float length, string endEvent)
+	{
+		SpriteAnimation anim = go.AddComponent<SpriteAnimation>();
+		SpriteAnimationClip clip = new SpriteAnimationClip();
+		clip.name = clipName;
+		clip.length = length;
+		SpriteAnimationEvent end = new SpriteAnimationEvent();
+		end.time = length;
+		end.functionName = endEvent;
+		clip.events = new SpriteAnimationEvent[] { end };
+		anim.AddClip(clip);
+		anim.clip = clip;
+		return anim;
+	}
+
+	static GameObject Prefab(string name)
+	{
+		return Engine.CreatePrefab(name);
+	}
+
+	static void Preload()
+	{
+		GameObject root = Obj("Preload");
+		Add<GameRunningData>(Obj("GameRunningData"));
+		GameObject audio = Obj("AudioManager");
+		audio.AddComponent<DonotDestroy>();
+		Add<AudioManager>(audio);
+		GameObject music = Obj("MusicController");
+		music.AddComponent<DonotDestroy>();
+		music.AddComponent<AudioSource>();
+		music.AddComponent<AudioSource>();
+		Add<MusicController>(music);
+		GameObject sound = Obj("SoundController");
+		sound.AddComponent<DonotDestroy>();
+		sound.AddComponent<AudioSource>();
+		Add<SoundController>(sound);
+		Add<BillingManager>(Obj("BillingManager"));
+		Add<LoadingTipsManager>(Obj("LoadingTipsManager", root));
+		Add<ChangeAccount>(Obj("ChangeAccount", root));
+		GameObject logo = Obj("Logo", root);
+		GameObject story = Obj("story", logo);
+		Add<StoryListener>(story);
+		Add<LogoScene>(logo, s =>
+		{
+			s.LoadingScene = "Loading";
+			s.menuScene = "Menu";
+			s.story = Clip(story, "Animation 02", 3f, "AnimationEnd");
+		});
+	}
+
+	static void Loading()
+	{
+		Add<LoadingTipsManager>(Obj("LoadingTipsManager"));
+		Add<LoadingScene>(Obj("LoadingScene"), s =>
+		{
+			s.StoryScene = "Story";
+			s.BattleScene = "Battle";
+			s.MenuScene = "Menu";
+		});
+	}
+}

@@ -1,0 +1,196 @@
+// Stand-in for the game-server client (C2SManager): no network. Each call answers at once, through
+// the callbacks it is given, from its arguments, the game's own data files (Resources) and the local
+// save. The server kept the player's account and filled the run data with what it sent; here the
+// account is the game's running data, reached by name because this project does not reference the
+// game.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Xml;
+using Newtonsoft.Json;
+using UnityEngine;
+
+public class C2SManager
+{
+	public static C2SManager m_pIns = new C2SManager();
+
+	// Rolls the skill upgrades and makes up the strangers; a test may replace it with a seeded one.
+	public System.Random random = new System.Random();
+
+	// Weapon names whose star-5 templates the tutorial also uses (06, 07 and 13).
+	static readonly string[] strangerWeapons = { "06", "07", "13" };
+	int strangerCount;
+
+	public void LoginWithName(string name, string pwd, int mode, EventResult ok, EventResult fail)
+	{
+		if (ok != null)
+			ok(name);
+	}
+
+	public void AutoRegister()
+	{
+		Debug.Log("C2SManager: AutoRegister");
+	}
+
+	public void SelectStage(EventResult ok, EventResult fail)
+	{
+		ok("0");
+	}
+
+	public void BuyFatigue(EventResult ok, EventResult fail)
+	{
+		ok("0");
+	}
+
+	// "node|[ids]": the ids of the weapons the node grants (three for the skill-upgrade tutorial,
+	// one for the evolution tutorial, none otherwise).
+	public void PostTeachingNode(int node, EventResult ok, EventResult fail)
+	{
+		int granted = node == -2 ? 3 : node == -4 ? 1 : 0;
+		List<int> ids = new List<int>();
+		for (int i = 0; i < granted; i++)
+			ids.Add(NewId());
+		ok(node + "|[" + string.Join(",", ids) + "]");
+	}
+
+	// "0" success or "1" failure, rolled against the percentage sent; "120" when the player's
+	// gems, "130" when the coins, do not cover the game's own cost of this upgrade.
+	public void UpgradeSkill(string weaponIndex, string maxSkillLevel, string items, string probability, string clickCounts, EventResult ok, EventResult fail)
+	{
+		object data = Game("GameRunningData");
+		object user = Get(data, "userInfo");
+		object weapon = ((IDictionary)Get(Get(data, "package"), "weapons"))[int.Parse(weaponIndex)];
+		int level = Convert.ToInt32(Get(weapon, "SkillLevel"));
+		int gems = (int)GameType("GameConstant").GetMethod("SkillUp_NeedGems").Invoke(null, new object[] { level, int.Parse(clickCounts), 0 });
+		int coins = (int)GameType("GameConstant").GetMethod("SkillUp_NeedCoins").Invoke(null, new object[] { level });
+		if (Convert.ToInt32(Get(user, "gem")) < gems)
+			fail("120");
+		else if (Convert.ToInt32(Get(user, "gold")) < coins)
+			fail("130");
+		else
+			ok(random.NextDouble() * 100 < float.Parse(probability) ? "0" : "1");
+	}
+
+	public void AcceptAward(string id, EventResult ok, EventResult fail)
+	{
+		ok(AwardReply("SystemAwards/SystemAwards", "pg_killzombie/system_awards", id));
+	}
+
+	public void AcceptSystemAward(string id, EventResult ok, EventResult fail)
+	{
+		ok(AwardReply("SystemAwards/SystemAwards", "pg_killzombie/system_awards", id));
+	}
+
+	public void AcceptDailyTaskAward(string id, EventResult ok, EventResult fail)
+	{
+		ok(AwardReply("DailyTaskAwards/DailyTaskAwards", "pg_killzombie/DailyTaskAwards", id));
+	}
+
+	// Adds five strangers near the given level (the player's when 0) to the run data's
+	// strangersDic, where the caller's callback looks for them, and answers them as JSON.
+	public void GetStrangerHelper(EventResult ok, int level, int page)
+	{
+		object data = Game("GameRunningData");
+		IDictionary strangers = (IDictionary)Get(data, "strangersDic");
+		if (level <= 0)
+			level = Convert.ToInt32(Get(Get(data, "userInfo"), "level"));
+		List<object> answer = new List<object>();
+		for (int i = 0; i < 5; i++)
+		{
+			string id = "stranger" + (++strangerCount);
+			int lv = Math.Max(1, level + random.Next(-3, 4));
+			string weaponId = strangerWeapons[random.Next(strangerWeapons.Length)] + random.Next(1, 4) + "5" + Math.Min(lv, 60).ToString("00") + "00000001";
+			strangers[id] = Stranger(strangers.GetType().GetGenericArguments()[1], id, lv, weaponId);
+			answer.Add(new { friendId = id, name = id, level = lv, weaponId = weaponId });
+		}
+		ok(JsonConvert.SerializeObject(answer));
+	}
+
+	// Uploads of the designers' tables (DataTools): recorded in the log only.
+	public void lottery2DB(int pool, bool localServer)
+	{
+		Debug.Log("C2SManager: lottery2DB " + pool);
+	}
+
+	public void NeedExp2DB(bool localServer)
+	{
+		Debug.Log("C2SManager: NeedExp2DB");
+	}
+
+	public void StageToDB(int chapter, int stage, bool localServer)
+	{
+		Debug.Log("C2SManager: StageToDB " + chapter + " " + stage);
+	}
+
+	// "0|" then one "cardId<id>,cardName=<code>;" per energy card ("00..." key, value = count) in
+	// the award's content; the ids are new, as the server's were.
+	string AwardReply(string file, string path, string id)
+	{
+		string cards = string.Empty;
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(((TextAsset)Resources.Load(file, typeof(TextAsset))).text);
+		foreach (XmlNode node in doc.SelectNodes(path))
+		{
+			if (node.SelectSingleNode("TASK_ID").InnerText.Trim() != id)
+				continue;
+			foreach (string item in node.SelectSingleNode("AWARD_CONTENT").InnerText.Trim().Split(';'))
+			{
+				if (!item.StartsWith("00"))
+					continue;
+				string[] pair = item.Split(':');
+				for (int i = 0; i < int.Parse(pair[1]); i++)
+					cards += "cardId" + NewId() + ",cardName=" + pair[0] + ";";
+			}
+		}
+		return "0|" + cards;
+	}
+
+	object Stranger(Type infoType, string id, int level, string weaponId)
+	{
+		object info = Activator.CreateInstance(infoType);
+		Set(info, "friendId", id);
+		Set(info, "name", id);
+		Set(info, "level", level);
+		Set(info, "weaponId", weaponId);
+		Set(info, "lastLoginTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+		Type factory = GameType("WeaponFactory");
+		Set(info, "weapon", factory.GetMethod("CreateWeapon").Invoke(factory.GetMethod("Instance").Invoke(null, null), new object[] { weaponId }));
+		return info;
+	}
+
+	// Server-side ids, kept in the local save so they stay new across starts.
+	int NewId()
+	{
+		int id = PlayerPrefs.GetInt("C2SManager.NextId", 1000000);
+		PlayerPrefs.SetInt("C2SManager.NextId", id + 1);
+		return id;
+	}
+
+	static Type GameType(string name)
+	{
+		foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+		{
+			Type type = assembly.GetType(name);
+			if (type != null)
+				return type;
+		}
+		return null;
+	}
+
+	static object Game(string name)
+	{
+		return GameType(name).GetField("m_pIns").GetValue(null);
+	}
+
+	static object Get(object target, string field)
+	{
+		return target.GetType().GetField(field).GetValue(target);
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		FieldInfo info = target.GetType().GetField(field);
+		info.SetValue(target, value == null || info.FieldType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, info.FieldType));
+	}
+}
