@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,11 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsPath);
 		Engine.Reset();
+		// The program makes its singletons once a run; each test starts from none.
+		foreach (Type t in typeof(GameRunningData).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (f.FieldType == t && !t.IsValueType && !t.ContainsGenericParameters && !f.IsInitOnly)
+					f.SetValue(null, null);
 	}
 
 	public void Dispose()
