@@ -88,10 +88,18 @@ public static class Host
 					.FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Length == (arg == null ? 0 : 1));
 				if (m == null)
 					continue;
-				object a = arg == null ? null : Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
-				object r = m.Invoke(mb, arg == null ? null : new[] { a });
-				if (r is System.Collections.IEnumerator)
-					mb.StartCoroutine((System.Collections.IEnumerator)r);
+				try
+				{
+					object a = arg == null ? null : Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
+					object r = m.Invoke(mb, arg == null ? null : new[] { a });
+					if (r is System.Collections.IEnumerator)
+						mb.StartCoroutine((System.Collections.IEnumerator)r);
+				}
+				catch (Exception e)
+				{
+					// As the engine does, a handler's exception is printed and the game goes on.
+					Debug.LogError((e.InnerException ?? e).ToString());
+				}
 				return;
 			}
 		}

@@ -82,6 +82,9 @@ public static partial class Scenes
 		return Engine.CreatePrefab(name);
 	}
 
+	// The time server's stand-in on this machine, started once a run.
+	static string timeUrl;
+
 	static void Preload()
 	{
 		GameObject root = Obj("Preload");
@@ -99,8 +102,25 @@ public static partial class Scenes
 		sound.AddComponent<AudioSource>();
 		Add<SoundController>(sound);
 		Add<BillingManager>(Obj("BillingManager"));
+		// Kept across scenes (DontDestroyOnLoad): the menu reads it when a stage is picked, the battle after.
+		Add<CombatData>(Obj("CombatData"), CombatTuning);
+		// Both keep themselves across scenes (DontDestroyOnLoad); the battle also calls the shop.
+		Add<DailyTime>(Obj("DailyTime"), t => t.m_serverTimeURL = timeUrl ?? (timeUrl = ServerTime.Start()));
+		Add<ShopController>(Obj("ShopController"), s =>
+		{
+			s.Items = Items<GameObject>(s.gameObject, "Item", 6).ToArray();
+			s.GemNums = Items<SpriteText>(s.gameObject, "GemNum", 6).ConvertAll(t => t.gameObject).ToArray();
+			s.Moneys = Items<SpriteText>(s.gameObject, "Money", 6).ConvertAll(t => t.gameObject).ToArray();
+			s.Dis = Items<GameObject>(s.gameObject, "Dis", 7).ToArray();
+			s.Discounts = Items<GameObject>(s.gameObject, "Discount", 7).ToArray();
+			s.giveGems = Items<SpriteText>(s.gameObject, "GiveGems", 6).ToArray();
+			// The gift's buy button: the shop sets which gift it buys (Invoke_PurchaseGift(0|1)).
+			s.buyBtn = Obj("buyBtn", s.gameObject).AddComponent<UIButton>();
+			s.buyBtn.scriptWithMethodToInvoke = s;
+		});
 		Add<LoadingTipsManager>(Obj("LoadingTipsManager", root));
 		Add<ChangeAccount>(Obj("ChangeAccount", root));
+		Add<DialogManager>(Obj("DialogManager", root), d => d.obj_Dialog = Obj("Dialog", d.gameObject, false));
 		GameObject logo = Obj("Logo", root);
 		GameObject story = Obj("story", logo);
 		Add<StoryListener>(story);
@@ -110,6 +130,7 @@ public static partial class Scenes
 			s.menuScene = "Menu";
 			s.story = Clip(story, "Animation 02", 3f, "AnimationEnd");
 		});
+		Add<LogoAnimManager>(Obj("LogoAnimManager", root));
 	}
 
 	static void Loading()

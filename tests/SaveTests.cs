@@ -3,7 +3,6 @@ using Xunit;
 
 public class SaveTests : GameTest
 {
-	static GameRunningData Data { get { return GameRunningData.m_pIns; } }
 
 	[Fact]
 	public void FirstStartSaveIsReadBackOnTheSameStore()

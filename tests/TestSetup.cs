@@ -23,6 +23,22 @@ public abstract class GameTest : IDisposable
 					f.SetValue(null, null);
 	}
 
+	protected static GameRunningData Data { get { return GameRunningData.m_pIns; } }
+
+	/// <summary>Starts, writes the save through ProfileManager, then taps the title's start button.</summary>
+	protected static void StartWith(int progress, Action<ProfileManager> more = null)
+	{
+		Host.Start();
+		ProfileManager save = ProfileManager.GetSingleton();
+		save.GetUserData();
+		Data.userInfo.tutorialProgress = progress;
+		if (more != null)
+			more(save);
+		save.SaveAll();
+		Host.Command("tap Preload/Logo Invoke_LoadNextScene");
+		Host.Command("wait 0.2");
+	}
+
 	public void Dispose()
 	{
 		Engine.Reset();

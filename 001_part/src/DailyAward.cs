@@ -150,13 +150,15 @@ public class DailyAward : MonoBehaviour {
 			text_GetGems_2.Text = GlobalText.DailyLogin_Reward_Gems_2 + friend + GlobalText.DailyLogin_Reward_Gems_2_1;
 		}
 		text_GetGoldCoins_BG.Text = GlobalText.DailyLogin_Reward_GoldCoins_1;
-		// The first coin label shows gems and the second shows gold. This method only sets the
-		// panel text and does not change userInfo.
+		// The first coin label shows gems and the second shows gold.
 		text_GetGoldCoins_1.Text = "" + gem;
 		text_GetGoldCoins_2.Text = "" + gold;
 		text_MonthLoginDays.Text = GlobalText.DailyLogin_MonthDays_1 + monthDay + GlobalText.DailyLogin_MonthDays_2; 
 		obj_DailyLogin.SetActive(true);
 
+		GameRunningData.m_pIns.userInfo.gold += gold;
+		GameRunningData.m_pIns.userInfo.gem += gem + friend;
+		UIMenuControl.singleton.RefreshUserInfoData();
 		UIMenuControl.singleton.UpdateMenuLottery ();
 	}
 
@@ -166,6 +168,7 @@ public class DailyAward : MonoBehaviour {
 	private void Invoke_ConfirmReward()
 	{
 		SoundController.m_pIns.PlaySoundByName("Select");
+		obj_DailyLogin.SetActive(false);
 		OpenOtherTutorials();
 	}
 

@@ -11,7 +11,7 @@ public class DailyTime : MonoBehaviour
 	public DateTime m_currentLocalDateTime;
 	public WWW www;
 
-	private string m_serverTimeURL = string.Empty;
+	public string m_serverTimeURL = string.Empty;
 
 	public int m_getInternetTimeResult;
 	public bool m_getInternetOver;
@@ -25,8 +25,6 @@ public class DailyTime : MonoBehaviour
 
 		m_getInternetTimeResult = 0;
 		m_getInternetOver = false;
-		//#1 from Internet
-		m_serverTimeURL = "http://time.example/highscore/servertime.php";
 	}
 
 	IEnumerator Start()

@@ -261,6 +261,7 @@ public class MenuStageManager : MonoBehaviour {
 		curFtgCount -= curFtgCost;
 
 		UIMenuControl.singleton.SetFTGRealChange(curFtgCount);
+		GoToNextScene();
 	}
 	
 	private void SelectStageFailed(params string[] strs){

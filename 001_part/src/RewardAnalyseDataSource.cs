@@ -56,14 +56,14 @@ public class RewardAnalyseDataSource : MonoBehaviour
 
 	private static RewardAnalyseDataSource singleton = null;
 	/// <summary>
-	/// Unity does not support creating a MonoBehaviour with new, so this instance has no GameObject
-	/// and Awake does not run on it.
+	/// Made once on a GameObject of its own, kept across scenes, so its Awake runs once.
 	/// </summary>
 	public static RewardAnalyseDataSource GetSingleton ()
 	{
 		if(singleton == null)
 		{
-			singleton = new RewardAnalyseDataSource ();
+			singleton = new GameObject ("RewardAnalyseDataSource").AddComponent<RewardAnalyseDataSource> ();
+			DontDestroyOnLoad (singleton);
 		}
 
 		return singleton;
@@ -80,6 +80,7 @@ public class RewardAnalyseDataSource : MonoBehaviour
 
     public void AnalyseStaticAwardInfo()
     {
+        C2SManager.m_pIns.GetConfigAwardInfo(GetConfigAwardInfoSuccess, GetConfigAwardInfoFailed);
     }
 
     public void AnalyseDailyTaskAward(string dailyTaskAwardInfoJson)

@@ -226,9 +226,6 @@ public class Stage_ActivityEvent : MonoBehaviour {
         //去掉已过时章节活动
         foreach (var temp in tempChapterNum) {
             activityChapterInfo.Remove(temp);
-            // DisplayActivityOfCurDay calls this method again, which rebuilds the dictionary and
-            // clears tempChapterNum during this foreach.
-            DisplayActivityOfCurDay();
         }
         tempChapterNum.Clear();
     }

@@ -80,11 +80,13 @@ public class UIMenu_DetailWeaponInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After a successful skill upgrade the panel, which still shows the old weapon, shows the
-	/// upgraded skill.
+	/// After a successful skill upgrade: the package weapon (_newWeapon) takes the skill level one
+	/// above the copy taken before the request (_oldWeapon), which the caller then saves, and the
+	/// panel, still showing the old weapon, shows the upgraded skill.
 	/// </summary>
 	public void AfterSkillUpInfo(Weapon _oldWeapon, Weapon _newWeapon)
 	{
+		_newWeapon.SkillLevel = _oldWeapon.SkillLevel + 1;
 		DisplaySkill(_newWeapon);
 	}
 

@@ -231,6 +231,7 @@ public class UIMenu_Stage : MonoBehaviour
 		ControlLoadingPanel(false);
 		
 		lastState = MapUIState.None;
+		GameConstant.SelectHelper();
 	}
 	
 	//屏蔽loading界面--暂时屏蔽
@@ -278,13 +279,11 @@ public class UIMenu_Stage : MonoBehaviour
 		//开始新手引导
 		int step = GameRunningData.m_pIns.userInfo.tutorialProgress;
 		// A non-negative tutorialProgress means the first guide is unfinished. Only when it is
-		// negative are the skill and evolution guides considered, in that order.
+		// negative does the daily award come, which then hands on to the skill and evolution guides.
 		if(step >= 0) {//开始新手引导
 			MenuTutorialLogic.singleton.IsBeginningMenuTutorial();//检查是否开启新手第二阶段引导
-		}else if(MenuTutorialLogic.singleton.IsBeginningWeaponSkillTutorial()) {//检查是否开启新手第三阶段引导：武器严选
-			MenuTutorialLogic.singleton.StartingFirstSkillStep();
-		}else if(MenuTutorialLogic.singleton.IsBeginningEvolutionTutorial()) {//检查是否开启新手第三阶段引导：武器进化
-			MenuTutorialLogic.singleton.StartingFirstEvolutionStep();
+		}else {
+			DailyAward.singleton.DistinguishDailyReward();
 		}
 		
 		//关卡内获得宝石提示
@@ -1001,6 +1000,7 @@ public class UIMenu_Stage : MonoBehaviour
 		if(!DoesUseLansquenet(GameRunningData.m_pIns.helpPartnerDic[_index].lansquenetType)) {
 			return;
 		}
+		GameRunningData.m_pIns.selectFriend = GameRunningData.m_pIns.helpPartnerDic[_index];
 		ProfileManager.GetSingleton().SavePackageInfo();
 		StateTranslation(MapUIButton.Friend);
 		

@@ -22,10 +22,13 @@ public class C2SManager
 	static readonly string[] strangerWeapons = { "06", "07", "13" };
 	int strangerCount;
 
+	const string SystemAwards = "SystemAwards/SystemAwards", DailyTaskAwards = "DailyTaskAwards/DailyTaskAwards";
+
+	// The game passes no callbacks: the plugin answered the title scene itself. The account's data
+	// (here the local save) is loaded and the title's sign-in success runs, as its own start does.
 	public void LoginWithName(string name, string pwd, int mode, EventResult ok, EventResult fail)
 	{
-		if (ok != null)
-			ok(name);
+		((Component)GameType("LogoScene").GetField("instance").GetValue(null)).SendMessage("Invoke_LoadNextScene");
 	}
 
 	public void AutoRegister()
@@ -72,19 +75,98 @@ public class C2SManager
 			ok(random.NextDouble() * 100 < float.Parse(probability) ? "0" : "1");
 	}
 
+	// The award setup as RewardAnalyseDataSource.GetConfigAwardInfoSuccess reads it:
+	// "0|Str:<achievements>Str:<day's tasks>Str:<claimed progress>Str:<day's counts>Str:<claimed
+	// tasks>Str:<messages>". The day's tasks are drawn once a day by the game's own
+	// DailyTaskAwardsXMLInfo.RefreshDailyTask (one of each type) and sent in the table's TASK_ID
+	// order. The day's counts are the ones the game saves (StatisticsDialyAwardData), loaded into
+	// the run data, and cleared on a new day. No messages.
+	public void GetConfigAwardInfo(EventResult ok, EventResult fail)
+	{
+		string today = DateTime.Now.ToString("yyyy-MM-dd");
+		bool newDay = PlayerPrefs.GetString("C2SManager.AwardDay", "") != today;
+		if (newDay)
+		{
+			object tasks = Get(Game("GameRunningData"), "dailyTaskAwardsXMLInfo");
+			string ids = ";";
+			foreach (object task in (IList)tasks.GetType().GetMethod("RefreshDailyTask", new[] { typeof(int) }).Invoke(tasks, new object[] { int.MaxValue }))
+				ids += Get(task, "taskID") + ";";
+			PlayerPrefs.SetString("C2SManager.AwardDay", today);
+			PlayerPrefs.SetString("C2SManager.DailyTasks", ids);
+			PlayerPrefs.SetString("C2SManager.DailyClaimed", ";");
+		}
+		GameType("StatisticsDialyAwardData").GetMethod(newDay ? "ClearAwardInfo_Daily" : "GetAwardInfo_Daily").Invoke(null, null);
+		List<Dictionary<string, string>> claimed = new List<Dictionary<string, string>>();
+		foreach (string id in PlayerPrefs.GetString("C2SManager.DailyClaimed").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+			claimed.Add(new Dictionary<string, string> { { "TASK_ID", id } });
+		ok("0|Str:" + JsonConvert.SerializeObject(Rows(SystemAwards, null))
+			+ "Str:" + JsonConvert.SerializeObject(Rows(DailyTaskAwards, PlayerPrefs.GetString("C2SManager.DailyTasks")))
+			+ "Str:" + PlayerPrefs.GetString("C2SManager.AwardProgress", "[]") + "Str:[]Str:" + JsonConvert.SerializeObject(claimed) + "Str:[]");
+	}
+
+	// An achievement or activity award, once: its claim is kept as "<condition key>_GET_PROGRESS"
+	// = its condition value, the progress the award setup sends back.
 	public void AcceptAward(string id, EventResult ok, EventResult fail)
 	{
-		ok(AwardReply("SystemAwards/SystemAwards", "pg_killzombie/system_awards", id));
+		List<Dictionary<string, string>> rows = Rows(SystemAwards, ";" + id + ";");
+		Dictionary<string, string> row = rows[0];
+		string progress = PlayerPrefs.GetString("C2SManager.AwardProgress", "[]");
+		Dictionary<string, string> got = progress == "[]" ? new Dictionary<string, string>() : JsonConvert.DeserializeObject<Dictionary<string, string>>(progress);
+		string key = row["AWARD_CONDITION_KEY"] + "_GET_PROGRESS";
+		if (got.ContainsKey(key) && int.Parse(got[key]) >= int.Parse(row["AWARD_CONDITION_VALUE"]))
+		{
+			fail("1");
+			return;
+		}
+		got[key] = row["AWARD_CONDITION_VALUE"];
+		PlayerPrefs.SetString("C2SManager.AwardProgress", JsonConvert.SerializeObject(got));
+		Accepted(ok, AwardReply(rows));
 	}
 
 	public void AcceptSystemAward(string id, EventResult ok, EventResult fail)
 	{
-		ok(AwardReply("SystemAwards/SystemAwards", "pg_killzombie/system_awards", id));
+		Accepted(ok, AwardReply(Rows(SystemAwards, ";" + id + ";")));
 	}
 
+	// A daily task's award, once a day.
 	public void AcceptDailyTaskAward(string id, EventResult ok, EventResult fail)
 	{
-		ok(AwardReply("DailyTaskAwards/DailyTaskAwards", "pg_killzombie/DailyTaskAwards", id));
+		string claimed = PlayerPrefs.GetString("C2SManager.DailyClaimed", ";");
+		if (claimed.Contains(";" + id + ";"))
+		{
+			fail("1");
+			return;
+		}
+		PlayerPrefs.SetString("C2SManager.DailyClaimed", claimed + id + ";");
+		Accepted(ok, AwardReply(Rows(DailyTaskAwards, ";" + id + ";")));
+	}
+
+	// The game credits the award to the run data in its answer callback; the account (the save)
+	// then keeps it, as the server's did.
+	void Accepted(EventResult ok, string reply)
+	{
+		ok(reply);
+		object profile = GameType("ProfileManager").GetMethod("GetSingleton").Invoke(null, null);
+		profile.GetType().GetMethod("SaveAll").Invoke(profile, null);
+	}
+
+	// The rows of an award table (child element name -> text), all or those whose TASK_ID is in
+	// the ";"-list ids, in the table's order.
+	static List<Dictionary<string, string>> Rows(string file, string ids)
+	{
+		List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(((TextAsset)Resources.Load(file, typeof(TextAsset))).text);
+		foreach (XmlNode node in doc.SelectNodes("pg_killzombie/*"))
+		{
+			Dictionary<string, string> row = new Dictionary<string, string>();
+			foreach (XmlNode field in node.ChildNodes)
+				if (field is XmlElement)
+					row[field.Name] = field.InnerText.Trim();
+			if (ids == null || ids.Contains(";" + row["TASK_ID"] + ";"))
+				rows.Add(row);
+		}
+		return rows;
 	}
 
 	// Adds five strangers near the given level (the player's when 0) to the run data's
@@ -125,16 +207,12 @@ public class C2SManager
 
 	// "0|" then one "cardId<id>,cardName=<code>;" per energy card ("00..." key, value = count) in
 	// the award's content; the ids are new, as the server's were.
-	string AwardReply(string file, string path, string id)
+	string AwardReply(List<Dictionary<string, string>> rows)
 	{
 		string cards = string.Empty;
-		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(((TextAsset)Resources.Load(file, typeof(TextAsset))).text);
-		foreach (XmlNode node in doc.SelectNodes(path))
+		foreach (Dictionary<string, string> row in rows)
 		{
-			if (node.SelectSingleNode("TASK_ID").InnerText.Trim() != id)
-				continue;
-			foreach (string item in node.SelectSingleNode("AWARD_CONTENT").InnerText.Trim().Split(';'))
+			foreach (string item in row["AWARD_CONTENT"].Split(';'))
 			{
 				if (!item.StartsWith("00"))
 					continue;

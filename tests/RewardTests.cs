@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RewardTests : GameTest
+{
+	static GameRunningData Data { get { return GameRunningData.m_pIns; } }
+
+	/// <summary>Starts on a save past the tutorial last opened on the given day, and opens the menu.</summary>
+	static void OpenMenu(DateTime lastLogin)
+	{
+		Host.Start();
+		ProfileManager save = ProfileManager.GetSingleton();
+		save.GetUserData();
+		Data.userInfo.tutorialProgress = -1;
+		Data.userInfo.lastLoginTime = lastLogin.ToString();
+		save.SaveAll();
+		Host.Command("tap Preload/Logo Invoke_LoadNextScene");
+		Host.Command("wait 0.2");
+	}
+
+	static void ReopenMenu()
+	{
+		Application.LoadLevel("Menu");
+		Host.Command("wait 3");
+	}
+
+	[Fact]
+	public void DailyAwardOnANewDayOnly()
+	{
+		OpenMenu(DateTime.Now.AddDays(-1));
+		Assert.True(DailyAward.singleton.obj_DailyLogin.activeSelf);
+		new ProfileManager().GetAll();
+		Assert.Equal(500 + 100, Data.userInfo.gold);
+		Assert.Equal(20 + 350, Data.userInfo.gem);
+		Host.Command("tap Menu/DailyAward Invoke_ConfirmReward");
+		Assert.False(DailyAward.singleton.obj_DailyLogin.activeSelf);
+
+		ReopenMenu();
+		Assert.False(DailyAward.singleton.obj_DailyLogin.activeSelf);
+		new ProfileManager().GetAll();
+		Assert.Equal(600, Data.userInfo.gold);
+	}
+
+	[Fact]
+	public void StageClearsCountTowardADailyTaskClaimedOnce()
+	{
+		OpenMenu(DateTime.Now);
+		RewardBase anyStage = Data.DailyAwardInfoDic[GET_DATA_INFO_TYPE.DailyAward_Task_CompleteAnyStage];
+		StatisticsDialyAwardData.DailyInfo_Stage(false, 10);
+		Data.taskSchedule = new DailyTaskBase();
+		ReopenMenu();
+		Assert.Equal(1, Data.taskSchedule.completeAnyStageTimes);
+
+		while (Data.taskSchedule.completeAnyStageTimes < anyStage.require)
+			StatisticsDialyAwardData.DailyInfo_Stage(false, 10);
+		Host.Command("tap Menu/RewardManager RealRefreshAwardInfo");
+		Host.Command("wait 3");
+		RewardItem item = GameObject.Find("Menu/RewardController/dailyRewardScrollist/RewardItem(Clone)").GetComponent<RewardItem>();
+		Assert.Equal(anyStage.taskDescript, item.text_TaskDescript.Text);
+		int gold = Data.userInfo.gold, friend = Data.userInfo.friendPoint;
+		Host.Command("tap Menu/RewardController/dailyRewardScrollist/RewardItem(Clone) Invoke_GetReward 1");
+		new ProfileManager().GetAll();
+		Assert.Equal(gold + Content(anyStage, "2"), Data.userInfo.gold);
+		Assert.Equal(friend + Content(anyStage, "3"), Data.userInfo.friendPoint);
+
+		ReopenMenu();
+		Assert.Equal(0, RewardManager.singleton.GetDailyAwardComCounts());
+		Assert.Equal(gold + Content(anyStage, "2"), Data.userInfo.gold);
+	}
+
+	static int Content(RewardBase reward, string key)
+	{
+		int value;
+		return reward.rewardMap.TryGetValue(key, out value) ? value : 0;
+	}
+}
