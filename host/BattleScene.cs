@@ -47,7 +47,7 @@ public static partial class Scenes
 		GameObject nextWave = Button(ui, "Button_NextWave");
 		GameObject loading = Obj("Loading", root);
 		Add<LoadingTipsManager>(loading);
-		Add<DialogManager>(Obj("DialogManager", root));
+		Add<DialogManager>(Obj("DialogManager", root), d => d.obj_Dialog = Obj("Dialog", d.gameObject, false));
 		PlotDialogManager plot = Add<PlotDialogManager>(Obj("PlotDialogManager", root), p => p.obj_PlotDialog = p.obj_PrefabDialog = PlotDialog());
 		plot.obj_PlotDialog = null;
 		Add<GameTutorialManager>(Obj("GameTutorialManager", root));
@@ -63,7 +63,6 @@ public static partial class Scenes
 			f.fenceBreak = new[] { Obj("Fence_Break", f.gameObject) };
 			f.LiBa = new GameObject[0];
 		});
-		fence.transform.position = new Vector3(Common.FENCE_X - 20, -40, 0);
 
 		GameObject weapons = Obj("WeaponManager", root);
 		WeaponManager weaponManager = Add<WeaponManager>(weapons, w =>

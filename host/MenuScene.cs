@@ -78,10 +78,11 @@ public static partial class Scenes
 			m.StoryPlotScene = "Story";
 			m.storyPlotStagesList = new List<int>(); // stages whose story plays first: none yet
 		});
-		Add<UIMenu_SelectChapter>(Obj("SelectChapter", stage), c =>
+		UIMenu_SelectChapter chapters = Add<UIMenu_SelectChapter>(Obj("SelectChapter", stage), c =>
 		{
 			c.Stage_UnlockObj = Items<GameObject>(c.gameObject, "Chapter", 3);
 			c.Stage_LockedObj = Items<GameObject>(c.gameObject, "ChapterLocked", 3);
+			c.obj_MapBG = Obj("MapBG", stage); // behind the pages opened from the map, not on it
 		});
 		Stage_ActivityEvent activity = Add<Stage_ActivityEvent>(Obj("Stage_ActivityEvent", stage), a =>
 		{
@@ -145,9 +146,11 @@ public static partial class Scenes
 			s.monsterColor = Items<PackedSprite>(stage, "MonsterColor", 6);
 			s.Button_Event = Shown<UIStateToggleBtn>(stage, "Button_Event");
 			s.Button_Event.stateNames = new[] { "Normal", "Event" };
-			// The trial's buy tip, made from its prefab when the locked stage is picked.
-			s.pre_TipStage = Prefab("TipStage");
-			s.pre_TipStage.AddComponent<Animation>();
+			// The chapter map slides in and out on the normal/event switch; the slide's end event
+			// (AnimationEnd on the map) lets the switch and the chapters be tapped again.
+			s.Root_Stage = chapters.gameObject;
+			s.anim_Stage = s.Root_Stage.AddComponent<Animation>();
+			s.Root_Stage.AddComponent<AnimationEndEvent>().functionName = "AnimationEnd";
 		});
 
 		// ---- equipment: equip slots, strengthen, evolution, sell
@@ -375,21 +378,6 @@ public static partial class Scenes
 			g.gemCountsText = Items<SpriteText>(go, "GemCount", 6);
 			g.gemPricesText = Items<SpriteText>(go, "GemPrice", 6);
 		});
-		return go;
-	}
-
-	/// <summary>The story dialog box that PlotDialogManager makes from its prefab.</summary>
-	static GameObject PlotDialog()
-	{
-		GameObject go = Prefab("PlotDialog");
-		Add<DialogViewController>(go, d =>
-		{
-			d.obj_Maps = new List<GameObject>();
-			d.obj_CharacterExpressions = new List<GameObject>();
-			d.obj_LovelyFaces = new List<GameObject>();
-		});
-		Add<CharacterBehavior>(go, c => c.obj_NextBtn = Button(go, "NextBtn"));
-		Add<DialogBranchControl>(go);
 		return go;
 	}
 }

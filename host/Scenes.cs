@@ -2,6 +2,7 @@
 // that scene holds, named as the code looks them up, with the inspector values the jobs need.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EasyMotion2D;
 using UnityEngine;
 
@@ -80,6 +81,59 @@ public static partial class Scenes
 	static GameObject Prefab(string name)
 	{
 		return Engine.CreatePrefab(name);
+	}
+
+	/// <summary>The story dialog box that PlotDialogManager makes from its prefab (Story, Menu, Battle):
+	/// a background per DialogMapBG_Type and the portraits the dialogue data names (name_expression),
+	/// hidden until a line shows them; the speaker plate, the text, the next, skip and branch buttons.</summary>
+	static GameObject PlotDialog()
+	{
+		GameObject go = Prefab("PlotDialog");
+		Func<GameObject, string, GameObject> part = (parent, name) =>
+		{
+			GameObject p = Prefab(name);
+			p.transform.parent = parent.transform;
+			return p;
+		};
+		Add<DialogViewController>(go, d =>
+		{
+			d.obj_Maps = new List<GameObject>();
+			foreach (DialogMapBG_Type map in Enum.GetValues(typeof(DialogMapBG_Type)))
+				if (map != DialogMapBG_Type.Map_None)
+					d.obj_Maps.Add(part(go, map.ToString()));
+			d.obj_CharacterExpressions = new List<GameObject>();
+			foreach (string portrait in new[] { "Captain_Normal", "Hero_Normal", "Hero_Angry" })
+			{
+				GameObject p = part(go, portrait);
+				p.AddComponent<PackedSprite>();
+				p.AddComponent<RoleExpressionController>();
+				d.obj_CharacterExpressions.Add(p);
+			}
+			d.obj_LovelyFaces = new List<GameObject> { part(go, DialogLovelyFace.Face_Laugh.ToString()), part(go, DialogLovelyFace.Face_Cry.ToString()) };
+			foreach (GameObject hidden in d.obj_Maps.Concat(d.obj_CharacterExpressions).Concat(d.obj_LovelyFaces))
+				hidden.SetActive(false);
+			d.obj_HeadName = part(go, "HeadName");
+			d.text_CharacterName = part(d.obj_HeadName, "Name").AddComponent<SpriteText>();
+			d.obj_Skip = part(go, "Skip");
+			UIButton skip = d.obj_Skip.AddComponent<UIButton>();
+			skip.scriptWithMethodToInvoke = d;
+			skip.methodToInvoke = "Invoke_SkipPlot";
+		});
+		Add<CharacterBehavior>(go, c =>
+		{
+			c.text_Content = part(go, "Text").AddComponent<SpriteText>();
+			c.obj_NextBtn = part(go, "NextBtn");
+			c.obj_NextBtn.AddComponent<UIButton>();
+		});
+		Add<DialogBranchControl>(go, b =>
+		{
+			b.obj_BranchDialog = part(go, "Branch");
+			b.obj_BranchDialog.SetActive(false);
+			b.pre_Button = Prefab("BranchButton");
+			b.pre_Button.AddComponent<UIButton>();
+			part(b.pre_Button, "Label").AddComponent<SpriteText>();
+		});
+		return go;
 	}
 
 	// The time server's stand-in on this machine, started once a run.

@@ -4,19 +4,11 @@ using Xunit;
 
 public class RewardTests : GameTest
 {
-	static GameRunningData Data { get { return GameRunningData.m_pIns; } }
 
 	/// <summary>Starts on a save past the tutorial last opened on the given day, and opens the menu.</summary>
 	static void OpenMenu(DateTime lastLogin)
 	{
-		Host.Start();
-		ProfileManager save = ProfileManager.GetSingleton();
-		save.GetUserData();
-		Data.userInfo.tutorialProgress = -1;
-		Data.userInfo.lastLoginTime = lastLogin.ToString();
-		save.SaveAll();
-		Host.Command("tap Preload/Logo Invoke_LoadNextScene");
-		Host.Command("wait 0.2");
+		StartWith(-1, save => Data.userInfo.lastLoginTime = lastLogin.ToString());
 	}
 
 	static void ReopenMenu()

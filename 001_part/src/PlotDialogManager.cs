@@ -47,7 +47,12 @@ public class PlotDialogManager : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	
+		// A story picked in the menu (MenuStageManager.GoToNextScene) plays as the Story scene opens.
+		if (GameRunningData.m_pIns.isNeedStoryPlot)
+		{
+			GameRunningData.m_pIns.isNeedStoryPlot = false;
+			InitCurDialogInfo(GameRunningData.m_pIns.storyPlotID, GameRunningData.m_pIns.storyPlotIndex);
+		}
 	}
 	
 	// Update is called once per frame

@@ -63,4 +63,10 @@ public class UIMenu_SelectChapter : MonoBehaviour
 	{
 		obj_MapBG.SetActive(false);
 	}
+
+	//主线/活动切换动画（UIMenu_Stage.anim_Stage，在本节点上）结束的动画事件：解除切换锁定
+	void AnimationEnd()
+	{
+		GameRunningData.m_pIns.isAnimMoving = false;
+	}
 }

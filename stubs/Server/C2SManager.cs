@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 public class C2SManager
@@ -24,10 +25,20 @@ public class C2SManager
 
 	const string SystemAwards = "SystemAwards/SystemAwards", DailyTaskAwards = "DailyTaskAwards/DailyTaskAwards";
 
-	// The game passes no callbacks: the plugin answered the title scene itself. The account's data
-	// (here the local save) is loaded and the title's sign-in success runs, as its own start does.
+	// The game passes no callbacks: the plugin answered the title scene itself. The sign-in's
+	// answer carried the server's event calendar (the chapter activities), which the run data keeps
+	// in chapterConfig: here Resources/Chapters/chapterConfig, each BeginTime/EndTime given in days
+	// from the sign-in day. The account's data (here the local save) is loaded and the title's
+	// sign-in success runs, as its own start does.
 	public void LoginWithName(string name, string pwd, int mode, EventResult ok, EventResult fail)
 	{
+		IDictionary chapters = (IDictionary)Get(Game("GameRunningData"), "chapterConfig");
+		foreach (JObject item in JArray.Parse(((TextAsset)Resources.Load("Chapters/chapterConfig", typeof(TextAsset))).text))
+		{
+			foreach (string time in new[] { "BeginTime", "EndTime" })
+				item[time] = DateTime.Today.AddDays(int.Parse((string)item[time])).ToString("yyyy-MM-dd HH:mm:ss");
+			chapters[(int)item["chapterId"]] = item.ToObject(chapters.GetType().GetGenericArguments()[1]);
+		}
 		((Component)GameType("LogoScene").GetField("instance").GetValue(null)).SendMessage("Invoke_LoadNextScene");
 	}
 
@@ -80,10 +91,11 @@ public class C2SManager
 	// tasks>Str:<messages>". The day's tasks are drawn once a day by the game's own
 	// DailyTaskAwardsXMLInfo.RefreshDailyTask (one of each type) and sent in the table's TASK_ID
 	// order. The day's counts are the ones the game saves (StatisticsDialyAwardData), loaded into
-	// the run data, and cleared on a new day. No messages.
+	// the run data, and cleared on a new day, which starts at 3 a.m. (GlobalText.Award_TipContent).
+	// No messages.
 	public void GetConfigAwardInfo(EventResult ok, EventResult fail)
 	{
-		string today = DateTime.Now.ToString("yyyy-MM-dd");
+		string today = DateTime.Now.AddHours(-3).ToString("yyyy-MM-dd");
 		bool newDay = PlayerPrefs.GetString("C2SManager.AwardDay", "") != today;
 		if (newDay)
 		{
