@@ -76,7 +76,9 @@ public static partial class Scenes
 		{
 			m.LoadingScene = "Loading";
 			m.StoryPlotScene = "Story";
-			m.storyPlotStagesList = new List<int>(); // stages whose story plays first: none yet
+			// Stages whose story plays first (Story scene, storyPlotID): none, since no script of the
+			// Story scene reads storyPlotID, so such a stage would stop there.
+			m.storyPlotStagesList = new List<int>();
 		});
 		UIMenu_SelectChapter chapters = Add<UIMenu_SelectChapter>(Obj("SelectChapter", stage), c =>
 		{

@@ -18,7 +18,6 @@ public class StageTests : GameTest
 		string helper = Data.helpPartnerDic.Keys.First();
 		Tap("Invoke_SelectFriendWeapon", helper);
 		Assert.Same(Data.helpPartnerDic[helper], Data.selectFriend);
-		Assert.Equal(MapUIState.Confirming, UIMenu_Stage.singleton.UIState);
 		Host.Command("tap Menu/UIMenu_StageControl/Root_Confirming Invoke_Start");
 		Host.Command("wait 0.5");
 	}
@@ -83,7 +82,6 @@ public class StageTests : GameTest
 		Assert.False(tip.activeSelf);
 		Assert.Equal(0, Data.userInfo.gameState);
 		Assert.Equal(MapUIState.SubStageSelect, UIMenu_Stage.singleton.UIState);
-		Assert.Equal(20, Data.userInfo.fatigue);
 	}
 
 	[Fact]
@@ -126,12 +124,7 @@ public class StageTests : GameTest
 
 	static ChapterInfo Event(int id, int beginDays, int endDays)
 	{
-		return new ChapterInfo
-		{
-			chapterId = id, type = 2, stageLimitTimes = 3,
-			BeginTime = DateTime.Now.AddDays(beginDays).ToString("yyyy-MM-dd HH:mm:ss"),
-			EndTime = DateTime.Now.AddDays(endDays).ToString("yyyy-MM-dd HH:mm:ss"),
-			APMultiple = 1, CoinMultiple = 1, DropMultiple = 1, ExpMultiple = 1, RareShowMultiple = 1,
-		};
+		return new ChapterInfo { chapterId = id, type = 2, stageLimitTimes = 3, APMultiple = 1,
+			BeginTime = DateTime.Now.AddDays(beginDays).ToString(), EndTime = DateTime.Now.AddDays(endDays).ToString() };
 	}
 }

@@ -16,6 +16,7 @@ public class FatFather : BossBase
         this.skillList.Add(new FatFatherCollideSkill(this, null));
 		this.BossSkillInit(this.bossinfo.skillinfo);
 		this.OverRideState(BOSS_STATE.MOVE, new FatFatherMove(this));
+		this.ChangeState(BOSS_STATE.MOVE);
 		BossActionMoveTo moveto = new BossActionMoveTo(this);
 		BossCallbackAction call = new BossCallbackAction(this, new EventCallBack(() => {this.StartCoroutine(CallZombie());}));
 		// Before normal logic, the boss walks to x = 240, then starts summoning; queued actions

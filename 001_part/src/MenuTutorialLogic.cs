@@ -85,12 +85,18 @@ public class MenuTutorialLogic : MonoBehaviour
 	/// <summary>
 	/// After a stage is picked: the third and fourth stages go on to the hired friend (the first
 	/// time, at progress 10, the friend guide's dialog comes first), the others close the guide.
+	/// The guide hires from the lansquenets (LansquenetSystem, best first): at the third stage the
+	/// special troop at the head of the list, whose gems IntroduceFriendAssit gives; at the fourth
+	/// the free recruit, fourth in the list.
 	/// </summary>
 	public void Tutorial_AtSubstageBtn()
 	{
 		UserInfo user = GameRunningData.m_pIns.userInfo;
 		if(user.tutorialProgress <= 0)
 			return;
+
+		if(user.stageProgress == 3 || user.stageProgress == 4)
+			LansquenetSystem.CreateLansquenetInfo();
 
 		if(user.stageProgress == 3)
 		{
