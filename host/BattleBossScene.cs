@@ -37,7 +37,8 @@ public static partial class Scenes
 		// The states wait on "Attack" (the fence's damage) and "AttackEnd"; the shield commander lowers his
 		// shield ("ExposeBegin" .. "ExposeEnd") around the blow.
 		anim.AddClip(BossClip(prefix + "Attack", 1f, WrapMode.Loop, new[] { 0.25f, 0.5f, 0.75f, 1f }, "ExposeBegin", "Attack", "ExposeEnd", "AttackEnd"));
-		anim.AddClip(BossClip(prefix + "Dead", 1f, WrapMode.Once, new[] { 1f }, "Die"));
+		// Longer than the second after which the dying boss drops its item (BossBase.DropItem).
+		anim.AddClip(BossClip(prefix + "Dead", 1.5f, WrapMode.Once, new[] { 1.5f }, "Die"));
 		anim.AddClip(BossClip(prefix + "Skill", 1.5f, WrapMode.Once, new[] { 0.5f, 1f, 1.5f }, "SkillBegin", "Skill", "SkillEnd"));
 		// The ram: slides 420 at 1400/s onto the fence, hits, backs off at 420/s, ends back at x=240.
 		anim.AddClip(BossClip(prefix + "Skill2", 1.8f, WrapMode.Once, new[] { 0.5f, 0.8f, 1.8f }, "SkillBegin", "Skill", "SkillEnd"));

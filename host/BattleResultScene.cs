@@ -89,7 +89,7 @@ public static partial class Scenes
 	static GameObject DropBox(string name)
 	{
 		GameObject box = Prefab(name);
-		box.AddComponent<MeshRenderer>();
+		MeshRenderer mesh = box.AddComponent<MeshRenderer>();
 		Animation open = box.AddComponent<Animation>();
 		box.AddComponent<AnimationEndEvent>().functionName = "AnimationCallback";
 		GameObject items = Child(box, "Items");
@@ -100,6 +100,7 @@ public static partial class Scenes
 		item.transform.GetChild(3).gameObject.AddComponent<PackedSprite>();
 		Add<OpenBoxListener>(box, o =>
 		{
+			o.meshRender = mesh;
 			o.animation = open;
 			o.sprite = Child(box, "sprite");
 			o.coins = ResultText(o.sprite, "coins");
