@@ -76,9 +76,8 @@ public static partial class Scenes
 		{
 			m.LoadingScene = "Loading";
 			m.StoryPlotScene = "Story";
-			// Stages whose story plays first (Story scene, storyPlotID): none, since no script of the
-			// Story scene reads storyPlotID, so such a stage would stop there.
-			m.storyPlotStagesList = new List<int>();
+			// Stages whose story plays first (the Story scene's PlotDialogManager plays storyPlotID).
+			m.storyPlotStagesList = new List<int> { 9, 105 };
 		});
 		UIMenu_SelectChapter chapters = Add<UIMenu_SelectChapter>(Obj("SelectChapter", stage), c =>
 		{
