@@ -55,7 +55,7 @@ public class ResultTests : GameTest
 		// Stage 1 pays 100 coins, 100 again for the double reward, and 100 * CoinGetRatio plus the
 		// combo coins; 40 exp twice: 60 + 80 = 140 passes level 1's 70.
 		UserInfo user = Saved;
-		Assert.Equal(600 + 300 + combo, user.gold);
+		Assert.Equal(650 + 300 + combo, user.gold);
 		Assert.Equal(2, user.level);
 		Assert.Equal(70, user.exp);
 		Assert.Equal(GameConstant.GetAP_UpperLimit(2), user.fatigue);

@@ -23,15 +23,29 @@ public class RewardTests : GameTest
 		OpenMenu(DateTime.Now.AddDays(-1));
 		Assert.True(DailyAward.singleton.obj_DailyLogin.activeSelf);
 		new ProfileManager().GetAll();
-		Assert.Equal(500 + 100, Data.userInfo.gold);
-		Assert.Equal(20 + 350, Data.userInfo.gem);
+		Assert.Equal(500 + 150, Data.userInfo.gold);
+		Assert.Equal(20 + 400, Data.userInfo.gem);
 		Host.Command("tap Menu/DailyAward Invoke_ConfirmReward");
 		Assert.False(DailyAward.singleton.obj_DailyLogin.activeSelf);
 
 		ReopenMenu();
 		Assert.False(DailyAward.singleton.obj_DailyLogin.activeSelf);
 		new ProfileManager().GetAll();
-		Assert.Equal(600, Data.userInfo.gold);
+		Assert.Equal(650, Data.userInfo.gold);
+	}
+
+	[Theory]
+	[InlineData(-1, 4)]
+	[InlineData(-2, 1)]
+	public void LoginStreakGoesOnTheNextDayAndStartsAgainAfterAMissedDay(int lastDay, int streak)
+	{
+		StartWith(-1, save =>
+		{
+			Data.userInfo.lastLoginTime = DateTime.Now.AddDays(lastDay).ToString();
+			Data.userInfo.persistenceLoginDays = 3;
+		});
+		Assert.Equal(streak, Data.userInfo.persistenceLoginDays);
+		Assert.Equal("" + (100 + streak * 50), DailyAward.singleton.text_GetGoldCoins_2.Text);
 	}
 
 	[Fact]

@@ -95,6 +95,10 @@ public class DailyAward : MonoBehaviour {
 		if(curLoginTime.Date != lastLoginTime.Date || GameRunningData.m_pIns.isEndGemTutorial)
 		{
 			SoundController.m_pIns.PlaySoundByName("GainGems");
+			// A login the day after the last one carries the streak on; a missed day starts it again.
+			userInfo.persistenceLoginDays = curLoginTime.Date.AddDays(-1) == lastLoginTime.Date ? userInfo.persistenceLoginDays + 1 : 1;
+			userInfo.monthLoginDays = curLoginTime.Month == lastLoginTime.Month && curLoginTime.Year == lastLoginTime.Year ? userInfo.monthLoginDays + 1 : 1;
+			userInfo.totalLoginDays++;
 			DistributeDailyAward();
 			GameRunningData.m_pIns.isTodayFirstLogin = true;
 			// The time is stored in the current culture's format and parsed back by
