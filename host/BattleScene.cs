@@ -19,21 +19,6 @@ public static partial class Scenes
 		cam.AddComponent<Camera>();
 		cam.AddComponent<Animation>();
 
-		Add<CharactorAnimation>(Obj("CharactorAnimation"), c =>
-		{
-			c.componentRotationRate = new[] { 0.2f, 0.6f, 0.3f, 1f };
-			c.recoilRotationRate_Little = new[] { 0f, 1f, 0f, 2f };
-			c.recoilRotationRate_Normal = new[] { 0f, 2f, 1f, 4f };
-			c.recoilRotationRate_Big = new[] { 1f, 4f, 2f, 8f };
-			c.recoilRotationDuration_Little = 0.05f;
-			c.recoilRotationDuration_Normal = 0.1f;
-			c.recoilRotationDuration_Big = 0.2f;
-			c.recoilParameter_Min = new[] { 0f, 0f, 1f, 2f };
-			c.recoilParameter_Max = new[] { 0f, 0.5f, 3f, 6f };
-		});
-		Add<SkillData>(Obj("SkillData"), s => s.range = 150);
-		Add<Tutorial>(Obj("Tutorial"), t => { t.Stage_0_LastWave = 2; t.Stage_0_Fire = 1; });
-
 		GameObject root = Obj("Battle");
 		GameObject sceneRoot = Obj("Sceen_root", root);
 		GameObject ground = Obj("Ground", sceneRoot);

@@ -158,6 +158,21 @@ public static partial class Scenes
 		Add<BillingManager>(Obj("BillingManager"));
 		// Kept across scenes (DontDestroyOnLoad): the menu reads it when a stage is picked, the battle after.
 		Add<CombatData>(Obj("CombatData"), CombatTuning);
+		// The battle's tuning, kept across scenes (DontDestroyOnLoad) like CombatData.
+		Add<CharactorAnimation>(Obj("CharactorAnimation"), c =>
+		{
+			c.componentRotationRate = new[] { 0.2f, 0.6f, 0.3f, 1f };
+			c.recoilRotationRate_Little = new[] { 0f, 1f, 0f, 2f };
+			c.recoilRotationRate_Normal = new[] { 0f, 2f, 1f, 4f };
+			c.recoilRotationRate_Big = new[] { 1f, 4f, 2f, 8f };
+			c.recoilRotationDuration_Little = 0.05f;
+			c.recoilRotationDuration_Normal = 0.1f;
+			c.recoilRotationDuration_Big = 0.2f;
+			c.recoilParameter_Min = new[] { 0f, 0f, 1f, 2f };
+			c.recoilParameter_Max = new[] { 0f, 0.5f, 3f, 6f };
+		});
+		Add<SkillData>(Obj("SkillData"), s => s.range = 150);
+		Add<Tutorial>(Obj("Tutorial"), t => { t.Stage_0_LastWave = 2; t.Stage_0_Fire = 1; });
 		// Both keep themselves across scenes (DontDestroyOnLoad); the battle also calls the shop.
 		Add<DailyTime>(Obj("DailyTime"), t => t.m_serverTimeURL = timeUrl ?? (timeUrl = ServerTime.Start()));
 		Add<ShopController>(Obj("ShopController"), s =>

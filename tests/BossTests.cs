@@ -55,7 +55,7 @@ public class BossTests : GameTest
 		Assert.Equal(new[] { 3, 5, 3 }, new[] { son.attackTime, son.callZombieCount, son.addLimit });
 		FatFatherThrowInfo cast = (FatFatherThrowInfo)boss(1013).skillinfo[0];
 		Assert.Equal(new[] { 5, 2, 10, 8 }, new[] { cast.throwDamage, cast.callZombieCount, (int)cast.interval, ((FatFatherCollideInfo)boss(1013).skillinfo[1]).collideDamage });
-		Assert.Equal(1500, ((ShieldCommanderInfo)boss(1023).skillinfo.Single()).sheildHp);
+		Assert.Equal(3000, ((ShieldCommanderInfo)boss(1023).skillinfo.Single()).sheildHp);
 		Assert.Equal(0.1f, ((HeadNurseHealInfo)boss(1033).skillinfo.Single()).healRatio);
 	}
 
@@ -100,7 +100,7 @@ public class BossTests : GameTest
 		BossBase uncle = Boss(3);
 		RunUntil(() => uncle.bossState.state == BOSS_STATE.ATTACK);
 		int hp = Fence.m_HP;
-		uncle.MSG_Game(new MsgItemFireBomb { m_Power = 400 });
+		uncle.MSG_Game(new MsgItemFireBomb { m_Power = uncle.baseHP / 5 });
 		RunUntil(() => uncle.actions.Count == 2);
 		Assert.Equal(5, hp - Fence.m_HP);
 		RunUntil(() => uncle.bossState.state == BOSS_STATE.SKILL);
@@ -149,11 +149,11 @@ public class BossTests : GameTest
 		BoxCollider box = boss.shield.GetComponent<BoxCollider>();
 		RunUntil(() => box.center.x < 0);
 		boss.MSG_Game(new MsgShotgun { damege = 100 });
-		Assert.Equal(2900, boss.HP);
+		Assert.Equal(boss.baseHP - 100, boss.HP);
 		RunUntil(() => box.center.x == 0);
 		UnityEngine.Random.seed = 1;
-		boss.MSG_Game(new MsgShotgun { damege = 2000 });
-		Assert.Equal(2900, boss.HP);
+		boss.MSG_Game(new MsgShotgun { damege = 5000 });
+		Assert.Equal(boss.baseHP - 100, boss.HP);
 		Assert.False(boss.shield.gameObject.activeSelf);
 	}
 
@@ -161,11 +161,11 @@ public class BossTests : GameTest
 	public void HeadNurseArrivingHealsWhenSomeoneIsUnderHalfThenShootsTheFence()
 	{
 		BossBase nurse = Boss(1033);
-		nurse.MSG_Game(new MsgItemFireBomb { m_Power = 1500 });
+		nurse.MSG_Game(new MsgItemFireBomb { m_Power = nurse.baseHP * 6 / 10 });
 		RunUntil(() => nurse.bossState.state == BOSS_STATE.SKILL);
 		Assert.Equal(240, nurse.transform.position.x);
 		RunUntil(() => nurse.bossState.state == BOSS_STATE.ATTACK);
-		Assert.Equal(1250, nurse.HP);
+		Assert.Equal(nurse.baseHP / 2, nurse.HP);
 		int hp = Fence.m_HP;
 		RunUntil(() => Fence.m_HP < hp);
 		Assert.Equal(5, hp - Fence.m_HP);

@@ -58,7 +58,7 @@ public class RewardTests : GameTest
 		ReopenMenu();
 		Assert.Equal(1, Data.taskSchedule.completeAnyStageTimes);
 
-		while (Data.taskSchedule.completeAnyStageTimes < anyStage.require)
+		for (int i = 0; i < 20 && Data.taskSchedule.completeAnyStageTimes < anyStage.require; i++)
 			StatisticsDialyAwardData.DailyInfo_Stage(false, 10);
 		Host.Command("tap Menu/RewardManager RealRefreshAwardInfo");
 		Host.Command("wait 3");
