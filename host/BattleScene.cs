@@ -13,10 +13,8 @@ public static partial class Scenes
 
 	static void Battle()
 	{
-		GameObject cam = Obj("Main Camera");
-		cam.tag = "MainCamera";
+		GameObject cam = MainCamera();
 		cam.transform.position = new Vector3(0, 0, -100);
-		cam.AddComponent<Camera>();
 		cam.AddComponent<Animation>();
 
 		GameObject root = Obj("Battle");

@@ -10,9 +10,7 @@ public static partial class Scenes
 {
 	static void Menu()
 	{
-		GameObject cam = Obj("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		MainCamera();
 		GameObject root = Obj("Menu");
 
 		// ---- shared: weapon and material art, message box, server wait mask

@@ -78,6 +78,15 @@ public static partial class Scenes
 		return anim;
 	}
 
+	/// <summary>The scene's camera, tagged as Camera.main finds it.</summary>
+	static GameObject MainCamera()
+	{
+		GameObject cam = Obj("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		return cam;
+	}
+
 	static GameObject Prefab(string name)
 	{
 		return Engine.CreatePrefab(name);

@@ -9,9 +9,7 @@ public static partial class Scenes
 {
 	static void Story()
 	{
-		GameObject cam = Obj("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		MainCamera();
 		GameObject root = Obj("Story");
 		Add<GameTutorialManager>(Obj("GameTutorialManager", root));
 		// Fields the code makes on first use are kept empty (set here only to get no placeholder).

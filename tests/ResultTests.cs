@@ -23,6 +23,9 @@ public class ResultTests : GameTest
 			Engine.Run(1f);
 			foreach (EnemyBase e in EnemyManager.m_pInstance.aliveEnemyList.ToArray())
 				e.MSG_Game(new MsgItemFireBomb { m_Power = 1000 });
+			// Stage 3 ends on its boss (bossConfig).
+			foreach (BossBase b in EnemyManager.m_pInstance.bossList.ToArray())
+				b.MSG_Game(new MsgItemFireBomb { m_Power = 100000 });
 		}
 		// The boxes the kills dropped (at random) give way to the test's.
 		EnemyManager.m_pInstance.droplist.Clear();

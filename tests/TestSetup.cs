@@ -16,6 +16,9 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsPath);
 		Engine.Reset();
+		// Draws, drops and the server's strangers are random: each test runs on the same rolls.
+		UnityEngine.Random.seed = 1;
+		C2SManager.m_pIns.random = new System.Random(1);
 		// The program makes its singletons once a run; each test starts from none.
 		foreach (Type t in typeof(GameRunningData).Assembly.GetTypes())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
