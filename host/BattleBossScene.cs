@@ -87,13 +87,6 @@ public static partial class Scenes
 
 	static SpriteAnimationClip BossClip(string name, float length, WrapMode wrap, float[] times, params string[] events)
 	{
-		SpriteAnimationClip clip = new SpriteAnimationClip();
-		clip.name = name;
-		clip.length = length;
-		clip.wrapMode = wrap;
-		clip.events = new SpriteAnimationEvent[times.Length];
-		for (int i = 0; i < times.Length; i++)
-			clip.events[i] = new SpriteAnimationEvent { time = times[i], functionName = "OnAnimaEvent", stringParameter = events[i] };
-		return clip;
+		return EventClip(name, length, wrap, "OnAnimaEvent", times, events);
 	}
 }

@@ -374,13 +374,22 @@ public static partial class Scenes
 	/// the given string (the enemy's "Attack" and "End").</summary>
 	static SpriteAnimationClip AnimClip(string name, float length, WrapMode wrap, params string[] events)
 	{
+		float[] times = new float[events.Length];
+		for (int i = 0; i < events.Length; i++)
+			times[i] = length * (i + 1) / events.Length;
+		return EventClip(name, length, wrap, "OnAnimEventTrigger", times, events);
+	}
+
+	/// <summary>A clip whose events call functionName with each string, at the given times.</summary>
+	static SpriteAnimationClip EventClip(string name, float length, WrapMode wrap, string functionName, float[] times, string[] events)
+	{
 		SpriteAnimationClip clip = new SpriteAnimationClip();
 		clip.name = name;
 		clip.length = length;
 		clip.wrapMode = wrap;
-		clip.events = new SpriteAnimationEvent[events.Length];
-		for (int i = 0; i < events.Length; i++)
-			clip.events[i] = new SpriteAnimationEvent { time = length * (i + 1) / events.Length, functionName = "OnAnimEventTrigger", stringParameter = events[i] };
+		clip.events = new SpriteAnimationEvent[times.Length];
+		for (int i = 0; i < times.Length; i++)
+			clip.events[i] = new SpriteAnimationEvent { time = times[i], functionName = functionName, stringParameter = events[i] };
 		return clip;
 	}
 
