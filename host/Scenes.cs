@@ -66,13 +66,7 @@ public static partial class Scenes
 	static SpriteAnimation Clip(GameObject go, string clipName, float length, string endEvent)
 	{
 		SpriteAnimation anim = go.AddComponent<SpriteAnimation>();
-		SpriteAnimationClip clip = new SpriteAnimationClip();
-		clip.name = clipName;
-		clip.length = length;
-		SpriteAnimationEvent end = new SpriteAnimationEvent();
-		end.time = length;
-		end.functionName = endEvent;
-		clip.events = new SpriteAnimationEvent[] { end };
+		SpriteAnimationClip clip = EventClip(clipName, length, WrapMode.Once, endEvent, new[] { length }, new[] { "" });
 		anim.AddClip(clip);
 		anim.clip = clip;
 		return anim;

@@ -42,8 +42,6 @@ public class UIMenuControl : MonoBehaviour
 	public GameObject obj_LotteryPanel;
 	public GameObject obj_SocialPanel;
 	public GameObject obj_OthersPanel;
-	[HideInInspector]
-	public UIMenu_OtherState otherState = UIMenu_OtherState.None;
 
 	//武器详细信息
 	public GameObject WeaponInfoPlane;
@@ -255,7 +253,6 @@ public class UIMenuControl : MonoBehaviour
 	{
 		HideAllPanels();
 		obj_OthersPanel.SetActive(true);
-		otherState = UIMenu_OtherState.Main;
 	}
 
 	public void ToEquip_SellPanel()
@@ -279,7 +276,6 @@ public class UIMenuControl : MonoBehaviour
 		obj_LotteryPanel.SetActive(false);
 		obj_SocialPanel.SetActive(false);
 		obj_OthersPanel.SetActive(false);
-		otherState = UIMenu_OtherState.None;
 
 		WeaponInfoPlane.SetActive(false);
 		ScrollListManager.instance.HidePackageList(ScrollListManager.instance.packageList);

@@ -2,7 +2,7 @@
 namespace UnityEngine
 {
 	public enum RuntimePlatform { Android = 11 }
-	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
+	public enum NetworkReachability { ReachableViaLocalAreaNetwork = 2 }
 	public enum QualityLevel { Fastest }
 
 	public static class Application

@@ -16,10 +16,6 @@ namespace UnityEngine
 		Transform m_transform;
 		string m_tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
 			Engine.Register(this);

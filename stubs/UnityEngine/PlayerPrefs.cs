@@ -123,11 +123,6 @@ namespace UnityEngine
 			Write();
 		}
 
-		public static void Save()
-		{
-			Write();
-		}
-
 		/// <summary>For the host's `prefs` command: every key and value, in key order.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> Entries()
 		{
