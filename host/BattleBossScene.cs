@@ -1,4 +1,4 @@
-// The host's scene table: the Battle scene's bosses (issue 7). BossManager with one prefab a BOSS_TYPE, in
+// The host's scene table: the Battle scene's bosses. BossManager with one prefab a BOSS_TYPE, in
 // the order its GetIndexByType reads them (type - 1; the bird has no script in the code, its slot stays empty).
 using System;
 using EasyMotion2D;

@@ -1,4 +1,4 @@
-// The host's scene table: the Battle scene's result screen (issue 8). BattleLogicManager instantiates
+// The host's scene table: the Battle scene's result screen. BattleLogicManager instantiates
 // m_ResultManager after the last wave; ResultManager shows the victory, then steps through its
 // panels on taps and opens the drop boxes (OpenBoxListener).
 using EasyMotion2D;

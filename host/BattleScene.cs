@@ -199,7 +199,6 @@ public static partial class Scenes
 			l.m_pEnemyManager = enemyManager;
 			l.m_pCharactoyManager = characters;
 			l.m_GameOverManager = Add<GameOverManager>(gameOver, g => g.Pic_Failed = failed);
-			l.m_ResultManager = Add<ResultManager>(Prefab("ResultManager"));
 			BattleResult(root, l);
 			l.m_weaponSkillManager = skillManager;
 			l.fence = fence;

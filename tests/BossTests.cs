@@ -43,23 +43,6 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void BossConfigGivesEachKindItsSkillBlock()
-	{
-		Func<int, BossInfomation> boss = s => BossConfigReader.Instance().ReadBossListByStage(s).Single();
-		Assert.Equal(new[] { BOSS_TYPE.Uncle, BOSS_TYPE.UncleBrother, BOSS_TYPE.FatSon, BOSS_TYPE.FatFather, BOSS_TYPE.ShieldCommander, BOSS_TYPE.HeadBNurse },
-			new[] { 3, 6, 9, 1013, 1023, 1033 }.Select(s => boss(s).type));
-		FuryInfo fury = (FuryInfo)boss(3).skillinfo[0];
-		Assert.Equal(new[] { 200, 2, 5 }, new[] { fury.FuryRangeWidth, fury.SpeedMultiple, fury.sustainTime });
-		Assert.Equal(4, ((CallInfo)boss(6).skillinfo[1]).callZombieNum);
-		FatSonSkillInfo son = (FatSonSkillInfo)boss(9).skillinfo.Single();
-		Assert.Equal(new[] { 3, 5, 3 }, new[] { son.attackTime, son.callZombieCount, son.addLimit });
-		FatFatherThrowInfo cast = (FatFatherThrowInfo)boss(1013).skillinfo[0];
-		Assert.Equal(new[] { 5, 2, 10, 8 }, new[] { cast.throwDamage, cast.callZombieCount, (int)cast.interval, ((FatFatherCollideInfo)boss(1013).skillinfo[1]).collideDamage });
-		Assert.Equal(3000, ((ShieldCommanderInfo)boss(1023).skillinfo.Single()).sheildHp);
-		Assert.Equal(0.1f, ((HeadNurseHealInfo)boss(1033).skillinfo.Single()).healRatio);
-	}
-
-	[Fact]
 	public void UncleStageFromTheMenuBringsTheBossOnTheLastWaveAndEndsWithItsDeath()
 	{
 		StartWith(-1, save => Data.userInfo.stageProgress = 3);

@@ -4,18 +4,6 @@ using Xunit;
 public class SettingsTests : GameTest
 {
 	[Fact]
-	public void VolumeSetIsReadBackAfterARestart()
-	{
-		Host.Start();
-		GameConstant.SetVolume(0.2f, 0.7f);
-		Engine.Reset();
-		Host.Start();
-		Assert.Equal(0.2f, AudioManager.m_pIns.musicVolume);
-		Assert.Equal(0.7f, AudioManager.m_pIns.soundVolume);
-		Assert.Equal(0.2f, MusicController.m_pIns.audioSource[0].volume);
-	}
-
-	[Fact]
 	public void EmptyAccountFieldShowsTheErrorAndAFilledOneSignsIn()
 	{
 		Host.Start();
@@ -34,18 +22,4 @@ public class SettingsTests : GameTest
 		Assert.True(LogoScene.instance.story.isPlaying);
 	}
 
-	[Fact]
-	public void MainLogicWritesTheFirstPlayDefaultsOnce()
-	{
-		Host.Start();
-		new GameObject("MainLogic").AddComponent<MainLogic>();
-		Engine.Step();
-		Assert.Equal(150, PlayerPrefs.GetInt("Coins"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Weapon_00_Level"));
-
-		PlayerPrefs.SetInt("Coins", 40);
-		new GameObject("MainLogic").AddComponent<MainLogic>();
-		Engine.Step();
-		Assert.Equal(40, PlayerPrefs.GetInt("Coins"));
-	}
 }

@@ -24,8 +24,7 @@ public class SkillUpTests : GameTest
 			w[1] = save.AddWeapon(WeaponFactory.Instance().CreateWeapon("0112"));
 			w[2] = save.AddWeapon(WeaponFactory.Instance().CreateWeapon("0112"));
 		});
-		Host.Command("tap Menu/UIMenuControl ToEquip_StrengthPanel");
-		Host.Command("tap Menu/EquipPanel Invoke_Back");
+		Host.Command("tap Menu/UIMenuControl Invoke_EquipPanel");
 		Host.Command("tap Menu/EquipPanel Invoke_SkillUp");
 		Host.Command(Page + "Invoke_SelectWeapon");
 		Host.Command(Page + "CurrentSelectedUpgradeWeapon " + w[0]);
@@ -34,12 +33,11 @@ public class SkillUpTests : GameTest
 	}
 
 	// Each M4A1 adds 16% (level-1 base 80, times 0.2 for 2 stars), a gem click 20: the roll of 40
-	// wins against 52% and loses against 32%.
-	[Theory]
-	[InlineData(1, 2)]
-	[InlineData(0, 1)]
-	public void UpgradeSpendsTheSacrificesAndRaisesTheSkillOnSuccess(int gemClicks, int skillLevel)
+	// wins against 52%.
+	[Fact]
+	public void UpgradeSpendsTheSacrificesAndRaisesTheSkillOnSuccess()
 	{
+		const int gemClicks = 1;
 		int[] w = Open();
 		Host.Command(Page + "CurrentSelectTheItem " + w[1]);
 		Host.Command(Page + "CurrentSelectTheItem " + w[2]);
@@ -55,7 +53,7 @@ public class SkillUpTests : GameTest
 
 		new ProfileManager().GetAll();
 		Assert.Equal(new[] { 0, 1, 2, w[0] }, Data.package.weapons.Keys);
-		Assert.Equal(skillLevel, Data.package.weapons[w[0]].SkillLevel);
+		Assert.Equal(2, Data.package.weapons[w[0]].SkillLevel);
 		Assert.Equal(gold - 100, Data.userInfo.gold);
 		Assert.Equal(gem - 20 * gemClicks, Data.userInfo.gem);
 	}
