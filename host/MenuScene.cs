@@ -61,7 +61,8 @@ public static partial class Scenes
 		});
 
 		// ---- tutorial: highlights, guide logic, story dialogs
-		Add<UIMenu_Tutorial>(Obj("UIMenu_Tutorial", root));
+		// The menu's Equip button, which the guide lights (BrightEquipBtn).
+		UIMenu_Tutorial tutorial = Add<UIMenu_Tutorial>(Obj("UIMenu_Tutorial", root), t => t.button_Equip = Button(root, "Button_Equip"));
 		Add<MenuTutorialLogic>(Obj("MenuTutorialLogic", root));
 		Add<GameTutorialManager>(Obj("GameTutorialManager", root));
 		// Fields the code makes on first use are kept empty (set here only to get no placeholder).
@@ -154,7 +155,7 @@ public static partial class Scenes
 
 		// ---- equipment: equip slots, strengthen, evolution, sell
 		GameObject equip = Obj("EquipPanel", root);
-		Add<UIMenu_Equip>(equip, e =>
+		UIMenu_Equip equipPanel = Add<UIMenu_Equip>(equip, e =>
 		{
 			e.button_Equipment = Button(equip, "Button_Equipment");
 			e.button_Strengthen = Button(equip, "Button_Strengthen");
@@ -167,6 +168,7 @@ public static partial class Scenes
 			e.Root_WeaponSkill = Obj("Root_WeaponSkill", equip);
 			e.Root_Sell = Obj("Root_Sell", equip);
 		});
+		Wire(equipPanel.button_Equipment, equipPanel, "DirectToEquipment");
 		Add<Equip_SelectEquipment>(equip.transform.Find("Root_Equipment").gameObject, s =>
 		{
 			GameObject go = s.gameObject;
@@ -277,7 +279,7 @@ public static partial class Scenes
 		Add<WebViewManager>(Obj("WebViewManager", root));
 
 		// ---- the frame: user info bar, button marks, panel switch
-		Add<UIMenuControl>(Obj("UIMenuControl", root), c =>
+		UIMenuControl control = Add<UIMenuControl>(Obj("UIMenuControl", root), c =>
 		{
 			c.obj_UserInfo = Obj("UserInfo", c.gameObject);
 			c.text_Gold = Text(c.obj_UserInfo, "Gold");
@@ -296,6 +298,7 @@ public static partial class Scenes
 			c.friendHelpWeaponScrollList = lists.helpPartnerList;
 			c.LotteryWeaponScrolllist = lists.lotteryList;
 		});
+		Wire(tutorial.button_Equip, control, "Invoke_EquipPanel");
 	}
 
 	/// <summary>n objects name0.. under parent: the objects themselves, or a T added to each.</summary>

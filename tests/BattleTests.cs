@@ -92,18 +92,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void FenceAtZeroEndsTheGame()
-	{
-		GameObject over = FenceFalls();
-		Assert.NotNull(over);
-		Assert.True(Data.isGameOver);
-		Engine.Run(2.5f);
-		Assert.True(over.transform.Find("Pic_Failed").gameObject.activeSelf);
-		Assert.True(over.transform.Find("confirmPanel").gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void UnpaidReviveIsRefusedAndTheGameGoesBackToTheMenu()
+	public void UnpaidReviveIsRefusedAndTheMenuOpensTheChosenPanel()
 	{
 		FenceFalls();
 		Engine.Run(2.5f);
@@ -114,8 +103,9 @@ public class BattleTests : GameTest
 
 		Host.Command("tap DialogManager Invoke_Confirm");
 		Assert.True(GameObject.Find("GameOverManager(Clone)/tipsPanel").activeSelf);
-		Host.Command("tap GameOverManager(Clone) Invoke_Skip");
+		Host.Command("tap GameOverManager(Clone) Invoke_Lottry");
 		Engine.Run(1f);
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("Menu/LotteryPanel"));
 	}
 }

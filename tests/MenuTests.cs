@@ -37,9 +37,9 @@ public class MenuTests : GameTest
 	{
 		int barrett = -1;
 		StartWith(-1, save => barrett = save.AddWeapon(WeaponFactory.Instance().CreateWeapon("0703")));
-		Host.Command("tap Menu/UIMenuControl ToEquip_StrengthPanel");
-		Host.Command("tap Menu/EquipPanel Invoke_Back");
-		Host.Command("tap Menu/EquipPanel Invoke_Equipment");
+		Host.Command("tap Menu/Button_Equip Tap");
+		Assert.True(UIMenu_Equip.singleton.Root_Main.activeSelf);
+		Host.Command("tap Menu/EquipPanel/Button_Equipment Tap");
 		Host.Command("tap Menu/EquipPanel/Root_Equipment Invoke_EquipWeapon 2");
 		Host.Command("tap Menu/EquipPanel Invoke_SelectEquipWeapon 2");
 		Assert.Equal("13/22", Equip_SelectEquipment.singleton.text_PlayerCP.Text);

@@ -11,7 +11,8 @@ public class DailyTime : MonoBehaviour
 	public DateTime m_currentLocalDateTime;
 	public WWW www;
 
-	public string m_serverTimeURL = string.Empty;
+	//#1 from Internet
+	public string m_serverTimeURL = "http://time.example/highscore/servertime.php";
 
 	public int m_getInternetTimeResult;
 	public bool m_getInternetOver;

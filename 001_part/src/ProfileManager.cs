@@ -59,6 +59,12 @@ public class ProfileManager
         // UserInfo is rebuilt from preferences through EntityTool with an empty prefix, matching
         // how SaveUserInfo writes it.
         GameRunningData.m_pIns.userInfo = EntityTool.Profile2Entity<UserInfo>(string.Empty);
+        GameRunningData.m_pIns.limitStageInfo.Clear();
+        foreach (string _item in GetString("limitStageInfo").Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] _pair = _item.Split(':');
+            GameRunningData.m_pIns.limitStageInfo.Add(int.Parse(_pair[0]), int.Parse(_pair[1]));
+        }
         this.GetPackage();
         this.GetMaterialInfo();
         this.GetVolume();
@@ -82,6 +88,13 @@ public class ProfileManager
     public void SaveUserInfo()
     {
         EntityTool.Entity2Profile(GameRunningData.m_pIns.userInfo, string.Empty);
+        //活动关卡已挑战次数："关卡:次数|"
+        string _str = string.Empty;
+        foreach (KeyValuePair<int, int> kv in GameRunningData.m_pIns.limitStageInfo)
+        {
+            _str += kv.Key + ":" + kv.Value + "|";
+        }
+        SetString("limitStageInfo", _str);
     }
 
     public void SaveMaterialInfo()

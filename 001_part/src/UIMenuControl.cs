@@ -4,7 +4,7 @@ using System;
 /// <summary>
 /// The menu's frame: the user's gold, gems, level and stamina at the top, the marks on the menu
 /// buttons, the shared weapon detail plane, and the switch between the stage, equipment,
-/// lottery, social and others panels.
+/// equipment, lottery, social and others panels.
 /// Stamina (fatigue): userInfo.fatigue is the stamina held at userInfo.lastServerTime. Below the
 /// level's cap one point comes back every ftgRecoverSeconds of server time; GetCurFtg adds the
 /// points earned so far and moves lastServerTime on by the time they took.
@@ -64,8 +64,8 @@ public class UIMenuControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After a battle that opened boxes the prizes are shown first; otherwise the menu opens on the
-	/// stage panel.
+	/// After a battle that opened boxes the prizes are shown first; after a lost battle the panel
+	/// the player chose (GameOverSelect: 1 lottery, 2 strengthen); otherwise the stage panel.
 	/// </summary>
 	void Start()
 	{
@@ -79,10 +79,19 @@ public class UIMenuControl : MonoBehaviour
 			obj_LotteryPanel.SetActive(true);
 			UIMenu_Gashapon.singleton.EnterDisplayLottery();
 		}
+		else if(GameRunningData.m_pIns.GameOverSelect == 1)
+		{
+			Invoke_LotteryPanel();
+		}
+		else if(GameRunningData.m_pIns.GameOverSelect == 2)
+		{
+			ToEquip_StrengthPanel();
+		}
 		else
 		{
 			Invoke_StagePanel();
 		}
+		GameRunningData.m_pIns.GameOverSelect = 0;
 	}
 
 	//体力值随时间恢复，每秒刷新显示
@@ -247,6 +256,13 @@ public class UIMenuControl : MonoBehaviour
 		GameRunningData.m_pIns.isDisplayingLottery = false;
 		obj_LotteryPanel.SetActive(true);
 		UIMenu_Gashapon.singleton.EnterGashaponMenu();
+	}
+
+	public void Invoke_EquipPanel()
+	{
+		HideAllPanels();
+		obj_EquipPanel.SetActive(true);
+		UIMenu_Equip.singleton.CommenChangeState(EquipUIState.Equip);
 	}
 
 	public void Invoke_OthersPanel()

@@ -19,7 +19,6 @@ public class UIMenu_Equip : MonoBehaviour
 	public GameObject button_SkillUp;
 	//等级不够时按钮上的锁
 	public GameObject obj_SkillUpLock;
-	public GameObject obj_EvolutionLock;
 
 	//各页面
 	public GameObject Root_Main;
@@ -62,7 +61,6 @@ public class UIMenu_Equip : MonoBehaviour
 				obj_SkillUpLock.SetActive(true);
 				if(level >= GameConstant.UnlockLevel_UpgradeSkill)
 					UnlockSkillUpBtn();
-				obj_EvolutionLock.SetActive(level < GameConstant.UnlockLevel_Evolution);
 
 				if(tutorial == 7)
 					UIMenu_Tutorial.singleton.Equip_BrightEquipmentBtn();
@@ -230,29 +228,6 @@ public class UIMenu_Equip : MonoBehaviour
 	}
 
 	#region 按钮
-	private void Invoke_Equipment()
-	{
-		SoundController.m_pIns.PlaySoundByName("Select");
-		DirectToEquipment();
-	}
-
-	private void Invoke_Strengthen()
-	{
-		SoundController.m_pIns.PlaySoundByName("Select");
-		CommenChangeState(EquipUIState.State_Strength);
-	}
-
-	private void Invoke_Evolution()
-	{
-		SoundController.m_pIns.PlaySoundByName("Select");
-		if(GameRunningData.m_pIns.userInfo.level < GameConstant.UnlockLevel_Evolution)
-		{
-			DialogManager.instance.Init(GlobalText.Reward_TipHead, GlobalText.Equip_Evolution_Lock);
-			return;
-		}
-		CommenChangeState(EquipUIState.State_Evolution);
-	}
-
 	private void Invoke_SkillUp()
 	{
 		SoundController.m_pIns.PlaySoundByName("Select");
