@@ -79,8 +79,9 @@ public static partial class Scenes
 		});
 		UIMenu_SelectChapter chapters = Add<UIMenu_SelectChapter>(Obj("SelectChapter", stage), c =>
 		{
-			c.Stage_UnlockObj = Items<GameObject>(c.gameObject, "Chapter", 3);
-			c.Stage_LockedObj = Items<GameObject>(c.gameObject, "ChapterLocked", 3);
+			// A node a chapter, 1-19 (GameConstant.GetChapterByStage); tapping one is Invoke_StageNormal <n> here.
+			c.Stage_UnlockObj = Items<GameObject>(c.gameObject, "Chapter", 19);
+			c.Stage_LockedObj = Items<GameObject>(c.gameObject, "ChapterLocked", 19);
 			c.obj_MapBG = Obj("MapBG", stage); // behind the pages opened from the map, not on it
 		});
 		Stage_ActivityEvent activity = Add<Stage_ActivityEvent>(Obj("Stage_ActivityEvent", stage), a =>

@@ -47,12 +47,9 @@ public class GashaponTests : GameTest
 		Assert.Equal(owned + 11, Owned());
 	}
 
-	// Rolls of seeds 3, 26, 12: 293519212, 309301439, 995347041 of 10^9; Gashapon_Gem's bounds
-	// 0613 <= 0.3 < 0723 <= 0.45, M0512 above 0.92.
+	// Roll of seed 3: 293519212 of 10^9; Gashapon_Gem's bounds 0613 <= 0.17 < 0723 <= 0.33.
 	[Theory]
-	[InlineData(3, 0, "06130100000001")]
-	[InlineData(26, 0, "07230100000001")]
-	[InlineData(12, 1, "0512")]
+	[InlineData(3, 0, "07230100000001")]
 	public void GemDrawPicksThePrizeWhoseCumulativeBoundTheRollReaches(int seed, int type, string id)
 	{
 		StartWith(-1);

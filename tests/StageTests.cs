@@ -38,6 +38,23 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void ChapterFourOpensAtStageProgressTenAndItsFirstStageStarts()
+	{
+		StartWith(-1, save =>
+		{
+			Data.userInfo.stageProgress = 10;
+			Data.userInfo.chapterProgress = 4;
+		});
+		Assert.True(UIMenu_SelectChapter.singleton.Stage_UnlockObj[3].activeSelf);
+		Tap("Invoke_StageNormal", 4);
+		Tap("Invoke_StageSub", 1);
+		HireAndStart();
+		Assert.Equal("Battle", Application.loadedLevelName);
+		Assert.Equal(10, Data.currentSubStage);
+		Assert.Equal(3, EnemyManager.m_pInstance.stageInfo.waves.Count);
+	}
+
+	[Fact]
 	public void TooLittleStaminaOffersGemsThenTheShop()
 	{
 		StartWith(-1, save =>
