@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -29,11 +30,11 @@ public class SaveTests : GameTest
 	public void SavedIdentifierRestoresTheSameWeapon()
 	{
 		Host.Start();
-		Weapon weapon = WeaponFactory.Instance().CreateWeapon("06156000000001");
+		Weapon weapon = WeaponFactory.Instance().CreateWeapon("06156000012101");
 		Assert.Equal(WEAPON_COLOR.RED, weapon.Color);
 		Assert.Equal(5, weapon.star);
 		Assert.Equal(60, weapon.Level);
-		Assert.Equal("06156000000001", weapon.GetWeaponIdentifier());
+		Assert.Equal("06156000012101", weapon.GetWeaponIdentifier());
 	}
 
 	[Fact]
@@ -56,5 +57,31 @@ public class SaveTests : GameTest
 		new ProfileManager().GetAll();
 		Assert.False(Data.package.weapons.ContainsKey(index));
 		Assert.Equal(3, Data.package.weapons.Count);
+	}
+
+	[Fact]
+	public void QuitDuringOrAfterThePrologueKeepsTheStarterPackage()
+	{
+		// The story's end saves on the way to stage 0; a quit there, then a new start replays the prologue.
+		StartWith(0);
+		string starter = Data.package.weapons[0].GetWeaponIdentifier();
+		Host.Command("wait 4");
+		Engine.Reset();
+		// A new program run makes its weapon table anew (it fills the new GameRunningData).
+		typeof(WeaponFactory).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		Host.Start();
+		Host.Command("tap Preload/Logo Invoke_LoadNextScene");
+		Host.Command("wait 4");
+		Assert.Equal(new[] { 100000, 100001, 100002 }, Data.package.currentEquips);
+		for (int i = 0; i < 60 && Data.userInfo.tutorialProgress == 0; i++)
+		{
+			Host.Command("click");
+			Host.Command("wait 5");
+		}
+		// The save right after the prologue: the starter package, its first weapon equipped.
+		new ProfileManager().GetAll();
+		Assert.Equal(starter, Data.package.weapons[0].GetWeaponIdentifier());
+		Assert.Equal(3, Data.package.weapons.Count);
+		Assert.Equal(new[] { 0 }, Data.package.currentEquips);
 	}
 }

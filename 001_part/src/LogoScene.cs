@@ -207,13 +207,17 @@ public class LogoScene : MonoBehaviour
 
         isCreatedWeapon = true;
 
-        // Starter weapons use keys 100000 to 100002. Keys already in the package are skipped and
-        // are not equipped.
+        // Starter weapons use keys 100000 to 100002, their index too, so the save keeps them apart
+        // from weapons 0 to 2. Keys already in the package (a save from a prologue left midway) are
+        // kept and equipped.
         int keyToUse = 100000;
 
         Weapon weapon = WeaponFactory.Instance().CreateWeapon("06156000000001");
         Weapon weapon1 = WeaponFactory.Instance().CreateWeapon("07256000000001");
         Weapon weapon3 = WeaponFactory.Instance().CreateWeapon("13356000000001");
+        weapon.index = keyToUse;
+        weapon1.index = keyToUse + 1;
+        weapon3.index = keyToUse + 2;
     
         // Clearing equips first leaves only the tutorial weapons equipped.
         GameRunningData.m_pIns.package.currentEquips.Clear();
@@ -221,20 +225,20 @@ public class LogoScene : MonoBehaviour
         if (!GameRunningData.m_pIns.package.weapons.ContainsKey(keyToUse))
         {
             GameRunningData.m_pIns.package.weapons.Add(keyToUse, weapon);
-            GameRunningData.m_pIns.package.currentEquips.Add(keyToUse);
         }
+        GameRunningData.m_pIns.package.currentEquips.Add(keyToUse);
 
         if(!GameRunningData.m_pIns.package.weapons.ContainsKey(keyToUse + 1))
         {
             GameRunningData.m_pIns.package.weapons.Add(keyToUse + 1, weapon1);
-            GameRunningData.m_pIns.package.currentEquips.Add(keyToUse + 1);
         }
+        GameRunningData.m_pIns.package.currentEquips.Add(keyToUse + 1);
 
         if (!GameRunningData.m_pIns.package.weapons.ContainsKey(keyToUse + 2))
         {
             GameRunningData.m_pIns.package.weapons.Add(keyToUse + 2, weapon3);
-            GameRunningData.m_pIns.package.currentEquips.Add(keyToUse + 2);
         }
+        GameRunningData.m_pIns.package.currentEquips.Add(keyToUse + 2);
 
         // Tutorial profile: level 40 with fire, ice and wind skills set to 6, 7 and 8.
         GameRunningData.m_pIns.userInfo.level = 40;

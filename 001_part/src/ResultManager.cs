@@ -495,7 +495,7 @@ public class ResultManager : MonoBehaviour
         GameRunningData.m_pIns.userInfo.tutorialProgress = 1;
         GameTutorialManager.singleton.PlayTheChapterStoryA();
 
-        ProfileManager.GetSingleton().SaveUserInfo();
+        ProfileManager.GetSingleton().SaveAll();
     }
 
     /// <summary>

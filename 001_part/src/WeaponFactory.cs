@@ -94,8 +94,6 @@ public class WeaponFactory {
                 int level = int.Parse(_identifier.Substring(4, 2));
                 string exp = _identifier.Substring(6, 2);
                 int locked = int.Parse(_identifier[8].ToString());
-                // po1 to po3 are parsed but never assigned here, so the clone keeps the template's
-                // values.
                 int po1 = int.Parse(_identifier[9].ToString());
                 int po2 = int.Parse(_identifier[10].ToString());
                 int po3 = int.Parse(_identifier[11].ToString());
@@ -105,6 +103,9 @@ public class WeaponFactory {
                 returnWeapon.WeaponInit(color, star, level);
                 returnWeapon.SetExpByPercent(exp);
                 returnWeapon.locked = locked;
+                returnWeapon.po1 = po1;
+                returnWeapon.po2 = po2;
+                returnWeapon.po3 = po3;
                 //---加载技能---//
                 WeaponSkillInfo weaponSkillInfo = new WeaponSkillInfo();
                 if (this.weaponSkillMapping.TryGetValue(returnWeapon.id, out weaponSkillInfo)) {
