@@ -255,7 +255,11 @@ public static partial class Scenes
 		weaponShop.obj_GemsPanel = null;
 
 		// ---- rewards: tasks and achievements, daily login award
-		Add<RewardManager>(Obj("RewardManager", root));
+		RewardManager rewards = Add<RewardManager>(Obj("RewardManager", root));
+		// The stage map's award button opens the reward centre.
+		UIButton awardBtn = stage.GetComponent<UIMenu_Stage>().obj_AwardBtn.AddComponent<UIButton>();
+		awardBtn.scriptWithMethodToInvoke = rewards;
+		awardBtn.methodToInvoke = "RealRefreshAwardInfo";
 		Add<RewardController>(Obj("RewardController", root), r =>
 		{
 			r.obj_RewardItemPrefab = Prefab("RewardItem");

@@ -75,6 +75,27 @@ public class RewardTests : GameTest
 		Assert.Equal(gold + Content(anyStage, "2"), Data.userInfo.gold);
 	}
 
+	[Fact]
+	public void AwardButtonOpensTheCentreWhereTheStaminaRestoreGivesStaminaOnly()
+	{
+		StartWith(-1, save =>
+		{
+			Data.userInfo.lastLoginTime = DateTime.Now.ToString();
+			Data.userInfo.fatigue = 0;
+			Data.userInfo.lastServerTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+		});
+		int gold = Data.userInfo.gold;
+		Host.Command("tap Menu/UIMenu_StageControl/obj_AwardBtn Tap");
+		Host.Command("wait 3");
+		Assert.True(RewardController.singleton.obj_RewardParent.activeSelf);
+		Host.Command("tap Menu/RewardController Invoke_ActivityAward");
+		Host.Command("tap Menu/RewardController/activityRewardScrollist/RewardItem(Clone) Invoke_GetReward 2");
+		Host.Command("tap Menu/DialogManager Invoke_Confirm");
+		new ProfileManager().GetAll();
+		Assert.Equal(GameConstant.GetAP_UpperLimit(Data.userInfo.level), Data.userInfo.fatigue);
+		Assert.Equal(gold, Data.userInfo.gold);
+	}
+
 	static int Content(RewardBase reward, string key)
 	{
 		int value;

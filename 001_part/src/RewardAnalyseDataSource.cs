@@ -56,25 +56,28 @@ public class RewardAnalyseDataSource : MonoBehaviour
 
 	private static RewardAnalyseDataSource singleton = null;
 	/// <summary>
-	/// Made once on a GameObject of its own, kept across scenes, so its Awake runs once.
+	/// Made on a GameObject of its own in the scene that asks; made again once a scene load has
+	/// destroyed it.
 	/// </summary>
 	public static RewardAnalyseDataSource GetSingleton ()
 	{
 		if(singleton == null)
 		{
 			singleton = new GameObject ("RewardAnalyseDataSource").AddComponent<RewardAnalyseDataSource> ();
-			DontDestroyOnLoad (singleton);
 		}
 
 		return singleton;
 	}
 
     /// <summary>
-    /// Runs on Awake before any server reply; a later GetConfigAwardInfoSuccess clears the tables
-    /// first, avoiding duplicate-key errors.
+    /// Runs on Awake before any server reply, in every scene that makes this anew; the two tables
+    /// it fills are cleared first, as GetConfigAwardInfoSuccess clears them, avoiding duplicate-key
+    /// errors.
     /// </summary>
     private void Awake()
     {
+        GameRunningData.m_pIns.AchievementAwardInfoDic.Clear();
+        GameRunningData.m_pIns.ActivityAwardInfoDic.Clear();
         AnalyseAchievementAward(GameRunningData.m_pIns.systemAwardsXMLInfo.SystemAwardsLst);
     }
 
@@ -93,16 +96,14 @@ public class RewardAnalyseDataSource : MonoBehaviour
         {
             int taskID = int.Parse(item["TASK_ID"]);
 
-            // Every config row is paired with every table entry, so a single row yields up to
-            // sixteen RewardBase objects built from the same row.
             foreach (KeyValuePair<int, TempType> entry in TaskIDAwardPair)
             {
                 var awardData = GetOneAwardInfo(item, AwardInfoType.Daily, 20, entry.Value.getDataInfoType, entry.Value.awardName, entry.Value.awardContent);       
-                // Keys below 1700 are daily tasks; the row goes to each daily type whose key is at
-                // or below its TASK_ID, e.g. TASK_ID 1401 matches 1401, 1400 and all lower keys.
+                // Keys below 1700 are daily tasks; a row goes only to the type whose key is its
+                // TASK_ID, and only the 1700 row to the stamina restore.
                 if(entry.Key < 1700)
                 {
-                    if (taskID >= entry.Key)
+                    if (taskID == entry.Key)
                     {
                         // AddDailyAward keeps only the first award per type, so for a type the
                         // earliest matching row wins and later ones are dropped.
@@ -110,9 +111,8 @@ public class RewardAnalyseDataSource : MonoBehaviour
                     }
 
                 }
-                else
+                else if (taskID == entry.Key)
                 {
-                    // The 1700 entry takes every row regardless of TASK_ID.
                     ActAwardList.Add(awardData);
                 }
             }
@@ -134,13 +134,13 @@ public class RewardAnalyseDataSource : MonoBehaviour
                 var awardData = GetOneAwardInfo(item, AwardInfoType.Daily, 20, entry.Value.getDataInfoType, entry.Value.awardName, entry.Value.awardContent);
                 if (entry.Key < 1700)
                 {
-                    if (item.taskID >= entry.Key)
+                    if (item.taskID == entry.Key)
                     {
                         AddDailyAward(entry.Value.getDataInfoType, awardData);
                     }
 
                 }
-                else
+                else if (item.taskID == entry.Key)
                 {
                     ActAwardList.Add(awardData);
                 }

@@ -46,8 +46,8 @@ public class RewardManager : MonoBehaviour
 
 
     /// <summary>
-    /// Shows the loading overlay and hides the award button while the static reward info is
-    /// analysed again.
+    /// The award button's handler: shows the loading overlay while the static reward info is
+    /// analysed again, hides the award button and shows the reward centre's panel.
     /// </summary>
     public void RealRefreshAwardInfo()
     {
@@ -55,6 +55,7 @@ public class RewardManager : MonoBehaviour
         RewardAnalyseDataSource.GetSingleton().AnalyseStaticAwardInfo();
 
         UIMenu_Stage.singleton.obj_AwardBtn.SetActive(false);
+        RewardController.singleton.obj_RewardParent.SetActive(true);
     }
 
     public void RealUpdateAwardInfo()
