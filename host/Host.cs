@@ -1,6 +1,7 @@
 // The host's part of the engine: it opens the first scene and carries out the typed commands
-// (tap, click, key, wait, show, prefs, scene, quit).
+// (tap, type, click, key, wait, show, prefs, scene, quit).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -30,6 +31,10 @@ public static class Host
 				Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
 				Engine.Step();
 				break;
+			case "type":
+				if (w.Length < 2) { Console.WriteLine("error: type <object path> <text>"); break; }
+				TypeText(w[1], string.Join(" ", w.Skip(2)));
+				break;
 			case "click":
 				float x = Screen.width / 2f, y = Screen.height / 2f;
 				if (w.Length >= 3) { x = Num(w[1]); y = Num(w[2]); }
@@ -55,8 +60,9 @@ public static class Host
 				break;
 			case "scene":
 				Console.WriteLine("scene: " + Application.loadedLevelName);
+				GameObject ground = GameObject.Find("Battle/Sceen_root/Ground");
 				foreach (GameObject go in Engine.SceneObjects().Where(g => g.transform.parent == null))
-					Print(go.transform, 1);
+					Print(go.transform, 1, ground);
 				break;
 			default:
 				Console.WriteLine("error: unknown command " + w[0]);
@@ -71,6 +77,45 @@ public static class Host
 		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f;
 	}
 
+	// What only a payment or the server gives: the callbacks the game hands to BillingManager,
+	// SMSIAPManager and C2SManager, and the methods they call to give the paid or server's result.
+	// A tap refuses them. "Type.Method" -> the call site it comes from.
+	static readonly Dictionary<string, string> refused = new Dictionary<string, string>
+	{
+		{ "GameOverManager.ResurgenceSuccess", "GameOverManager.Resurgence: BillingManager.Resurgence" },
+		{ "GameOverManager.ResurgenceFailed", "GameOverManager.Resurgence: BillingManager.Resurgence" },
+		{ "EnemyManager.Resurgence", "GameOverManager.ResurgenceSuccess (BillingManager.Resurgence)" },
+		{ "Fence.Resurgence", "EnemyManager.Resurgence (BillingManager.Resurgence)" },
+		{ "WeaponShopManager.BuyWeaponSuccess", "WeaponShopManager.BuyWeapon: BillingManager.BuyShop" },
+		{ "WeaponShopManager.BuyWeaponFailed", "WeaponShopManager.BuyWeapon: BillingManager.BuyShop" },
+		{ "BillingManager.BuyShopSuccess", "BillingManager.BuyShop: SMSIAPManager.BuyItemTrigger" },
+		{ "BillingManager.BuyShopFailed", "BillingManager.BuyShop: SMSIAPManager.BuyItemTrigger" },
+		{ "BillingManager.BuyGemSuccess", "BillingManager.BuyGem: SMSIAPManager.BuyItemTrigger" },
+		{ "BillingManager.BuyGemFailed", "BillingManager.BuyGem: SMSIAPManager.BuyItemTrigger" },
+		{ "ShopController.PurchaseGemSuccess", "ShopController.Purchase: BillingManager.BuyGem" },
+		{ "ShopController.PurchaseGemFailed", "ShopController.Purchase: BillingManager.BuyGem" },
+		{ "ShopController.PurchaseSuccess", "ShopController.PurchaseGemSuccess (BillingManager.BuyGem)" },
+		{ "ShopController.Successs_NewPlayerGift", "ShopController.Invoke_PurchaseGift: BillingManager.BuyNewbieGift" },
+		{ "ShopController.Success_GenericGift", "ShopController.Invoke_PurchaseGift: BillingManager.BuyNormalGift" },
+		{ "ShopController.Purchase_ItemsSuccess", "ShopController.INvoke_SimpleClearScreenItem: BillingManager.BuyNBomb" },
+		{ "ShopController.Purchase_Failed", "ShopController.Invoke_PurchaseGift, INvoke_SimpleClearScreenItem: BillingManager" },
+		{ "MenuStageManager.BuyFatigueSuccess", "MenuStageManager.HandleOneGem: C2SManager.BuyFatigue" },
+		{ "MenuStageManager.BuyFatigueFailed", "MenuStageManager.HandleOneGem: C2SManager.BuyFatigue" },
+		{ "UIMenuControl.SetFTGChange", "MenuStageManager.BuyFatigueSuccess (C2SManager.BuyFatigue)" },
+		{ "MenuStageManager.SelectStageSuccess", "MenuStageManager.GoToBattle: C2SManager.SelectStage" },
+		{ "MenuStageManager.SelectStageFailed", "MenuStageManager.GoToBattle: C2SManager.SelectStage" },
+		{ "MenuStageManager.GoToNextScene", "MenuStageManager.SelectStageSuccess (C2SManager.SelectStage)" },
+		{ "MenuStageManager.Tutorial_FriendAssistant", "MenuStageManager.GoToBattle: C2SManager.SelectStage" },
+		{ "MenuStageManager.UploadTutorialFriend_Failed", "MenuStageManager.GoToBattle: C2SManager.SelectStage" },
+		{ "ResultManager.UploadDataSuccess", "ResultManager.ZeroStageFinish: C2SManager.PostTeachingNode" },
+		{ "ResultManager.UploadDataFailed", "ResultManager.ZeroStageFinish: C2SManager.PostTeachingNode" },
+		{ "ResultManager.UploadStageTutorialSuccess", "ResultManager.GetNextTutorial: C2SManager.PostTeachingNode" },
+		{ "ResultManager.UploadStageTutorialFailed", "ResultManager.GetNextTutorial: C2SManager.PostTeachingNode" },
+		{ "RewardAnalyseDataSource.GetConfigAwardInfoSuccess", "RewardAnalyseDataSource.AnalyseStaticAwardInfo: C2SManager.GetConfigAwardInfo" },
+		{ "RewardAnalyseDataSource.GetConfigAwardInfoFailed", "RewardAnalyseDataSource.AnalyseStaticAwardInfo: C2SManager.GetConfigAwardInfo" },
+		{ "RewardController.Send_NormalAwardInfoToServer_Success", "RewardController.GetOneReward: C2SManager.AcceptDailyTaskAward, AcceptSystemAward, AcceptAward" },
+	};
+
 	/// <summary>Calls a handler on the object as an EZ GUI button would: Method() or Method("arg").</summary>
 	public static void Tap(string path, string method, string arg)
 	{
@@ -84,6 +129,12 @@ public static class Host
 		{
 			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
+				string site;
+				if (refused.TryGetValue(t.Name + "." + method, out site))
+				{
+					Console.WriteLine("error: " + t.Name + "." + method + " is the answer to " + site + "; only a payment or the server gives it");
+					return;
+				}
 				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Length == (arg == null ? 0 : 1));
 				if (m == null)
@@ -117,6 +168,19 @@ public static class Host
 		ShowTexts(go.transform, path);
 	}
 
+	/// <summary>Sets a text field's text, as the device keyboard does.</summary>
+	static void TypeText(string path, string text)
+	{
+		GameObject go = GameObject.Find(path);
+		UITextField field = go == null ? null : go.GetComponent<UITextField>();
+		if (field == null)
+		{
+			Console.WriteLine("error: no active text field " + path);
+			return;
+		}
+		field.Text = text;
+	}
+
 	static void ShowTexts(Transform t, string path)
 	{
 		if (!t.gameObject.activeSelf)
@@ -124,15 +188,30 @@ public static class Host
 		SpriteText text = t.GetComponent<SpriteText>();
 		if (text != null)
 			Console.WriteLine(path + ": " + text.Text);
+		UIButton button = t.GetComponent<UIButton>();
+		if (button != null && button.scriptWithMethodToInvoke != null)
+			foreach (string call in new[] { button.methodToInvoke, button.methodWithParam })
+				if (!string.IsNullOrEmpty(call))
+					Console.WriteLine(path + ": calls " + call);
 		for (int i = 0; i < t.childCount; i++)
 			ShowTexts(t.GetChild(i), path + "/" + t.GetChild(i).name);
 	}
 
-	static void Print(Transform t, int depth)
+	/// <summary>An active object that a click can hit shows the screen point that `click x y` takes
+	/// for it: its box's centre.</summary>
+	static void Print(Transform t, int depth, GameObject ground)
 	{
-		Console.WriteLine(new string(' ', depth * 2) + t.name + (t.gameObject.activeSelf ? "" : " (inactive)"));
+		string at = "";
+		Collider c = t.GetComponent<Collider>();
+		if (c != null && c.enabled && t.gameObject.activeInHierarchy && t.gameObject != ground && Camera.main != null)
+		{
+			BoxCollider box = c as BoxCollider;
+			Vector3 p = Camera.main.WorldToScreenPoint(t.position + (box != null ? box.center : Vector3.zero));
+			at = " at " + Math.Round(p.x) + " " + Math.Round(p.y);
+		}
+		Console.WriteLine(new string(' ', depth * 2) + t.name + (t.gameObject.activeSelf ? "" : " (inactive)") + at);
 		for (int i = 0; i < t.childCount; i++)
-			Print(t.GetChild(i), depth + 1);
+			Print(t.GetChild(i), depth + 1, ground);
 	}
 
 	/// <summary>The save's values go through DataEncry; prints them readable where they decode.</summary>

@@ -3,6 +3,7 @@
 // frame (UIMenuControl) comes last, so its Start opens the stage panel once the rest has started.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EasyMotion2D;
 using UnityEngine;
 
@@ -56,6 +57,7 @@ public static partial class Scenes
 		GameObject infoPlane = Obj("WeaponInfoPlane", root);
 		Add<UIMenu_DetailWeaponInfo>(infoPlane, d =>
 		{
+			d.obj_InfoPlane = infoPlane;
 			d.stars = Items<GameObject>(infoPlane, "Star", 5);
 			d.obj_Weapon = Anim(infoPlane, "Weapon").gameObject;
 		});
@@ -150,6 +152,11 @@ public static partial class Scenes
 			s.Root_Stage = chapters.gameObject;
 			s.anim_Stage = s.Root_Stage.AddComponent<Animation>();
 			s.Root_Stage.AddComponent<AnimationEndEvent>().functionName = "AnimationEnd";
+			// The notice button and the event screen's chapter and sub-stage buttons call the
+			// stage map's handlers (Invoke_ActivityPanel, Invoke_StageEvent, Invoke_StageSubEvent).
+			s.noticeBtnChange = Obj("noticeBtnChange", stage).AddComponent<UIButton>();
+			foreach (UIButton button in activity.Btn_Activity.Concat(activity.Button_Substages).Concat(new[] { s.noticeBtnChange }))
+				button.scriptWithMethodToInvoke = s;
 		});
 
 		// ---- equipment: equip slots, strengthen, evolution, sell

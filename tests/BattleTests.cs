@@ -83,6 +83,19 @@ public class BattleTests : GameTest
 		Assert.Contains(GameObject.Find("DropBoxs").transform.Cast<Transform>(), t => t.name.EndsWith("Box(Clone)") && t.position == slot);
 	}
 
+	[Fact]
+	public void TheLastShotReloadsInTheWeaponsReloadTime()
+	{
+		StartBattle();
+		Engine.Run(2f);
+		WeaponBattle gun = BattleLogicManager.instance.Obj_player.currentWeapon;
+		gun.leftBullet = 1;
+		Vector3 p = Alive[0].transform.position;
+		Host.Command("click " + (p.x + 460) + " " + (p.y + 310));
+		Engine.Run(gun.weapon.reloadTime + 0.1f);
+		Assert.Equal(gun.weapon.capacity, gun.leftBullet);
+	}
+
 	static GameObject FenceFalls()
 	{
 		StartBattle();
@@ -114,6 +127,8 @@ public class BattleTests : GameTest
 
 		Host.Command("tap DialogManager Invoke_Confirm");
 		Assert.True(GameObject.Find("GameOverManager(Clone)/tipsPanel").activeSelf);
+		Host.Command("tap Battle/EnemyManager Resurgence");
+		Assert.True(Fence.m_HP <= 0);
 		Host.Command("tap GameOverManager(Clone) Invoke_Skip");
 		Engine.Run(1f);
 		Assert.Equal("Menu", Application.loadedLevelName);

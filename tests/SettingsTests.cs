@@ -27,8 +27,8 @@ public class SettingsTests : GameTest
 		Host.Command("tap Preload/DialogManager Invoke_Confirm");
 		Assert.True(ChangeAccount.singleton.obj_AccountPanel.activeSelf);
 
-		ChangeAccount.singleton.textField_ID.Text = "player";
-		ChangeAccount.singleton.textField_Password.Text = "secret";
+		Host.Command("type Preload/ChangeAccount/textField_ID player");
+		Host.Command("type Preload/ChangeAccount/textField_Password secret");
 		Host.Command("tap Preload/ChangeAccount Invoke_ConfirmAccount");
 		Assert.False(dialog.activeSelf);
 		Assert.True(LogoScene.instance.story.isPlaying);

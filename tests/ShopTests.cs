@@ -58,6 +58,7 @@ public class ShopTests : GameTest, IDisposable
 		Host.Command("tap Menu/WeaponShop/obj_ShopParent/Gems(Clone) Invoke_BuyGems 2");
 		Confirm();
 		Assert.Equal(GlobalText.Shop_Dialog_BuyFailed, Confirm());
+		Host.Command("tap ShopController PurchaseSuccess");
 		Assert.Equal(gem, Saved().gem);
 		Assert.False(ShopController.instance.ShopPanel.activeSelf);
 	}
@@ -96,6 +97,17 @@ public class ShopTests : GameTest, IDisposable
 		Assert.Equal(GlobalText.GenericGift, Confirm());
 		Assert.Equal(gold + 1000, Saved().gold);
 		Assert.Equal(gem + 20 + 200, User.gem);
+	}
+
+	[Fact]
+	public void ShopWeaponShowsItsDetail()
+	{
+		StartWith(-1);
+		Host.Command("tap Menu/WeaponShop ResetWeaponShop");
+		Host.Command("tap Menu/WeaponShop Invoke_BuyWeaponBtn");
+		Host.Command("tap Menu/WeaponShop Invoke_ClickWeaponShopPanel 0");
+		Assert.True(UIMenuControl.singleton.WeaponInfoPlane.activeSelf);
+		Assert.Equal("Laser scatter gun", UIMenu_DetailWeaponInfo.singleton.text_Describe.Text);
 	}
 
 	[Fact]

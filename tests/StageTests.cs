@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -12,10 +13,10 @@ public class StageTests : GameTest
 
 	static string DialogText { get { return DialogManager.instance.text_Title.Text + "|" + DialogManager.instance.text_Content.Text; } }
 
-	/// <summary>Picks the first helper offered, confirms and starts.</summary>
+	/// <summary>Picks the first helper the list shows, confirms and starts.</summary>
 	static void HireAndStart()
 	{
-		string helper = Data.helpPartnerDic.Keys.First();
+		string helper = Regex.Match(Printed("show Menu/ScrollListManager/HelpPartnerList"), "calls Invoke_SelectFriendWeapon\\((\\w+)\\)").Groups[1].Value;
 		Tap("Invoke_SelectFriendWeapon", helper);
 		Assert.Same(Data.helpPartnerDic[helper], Data.selectFriend);
 		Host.Command("tap Menu/UIMenu_StageControl/Root_Confirming Invoke_Start");
@@ -65,6 +66,21 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void StaminaRefillShortOfGemsIsRefusedByTheServer()
+	{
+		StartWith(-1, save =>
+		{
+			Data.userInfo.fatigue = 2;
+			Data.userInfo.lastServerTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+		});
+		Data.userInfo.gem = 5;
+		Tap("HandleOneGem");
+		Assert.Equal(GlobalText.Dialog_Network_ConnectError + "|" + GlobalText.Connect_Error, DialogText);
+		Assert.Equal(0, Data.userInfo.gem);
+		Assert.Equal(2, Data.userInfo.fatigue);
+	}
+
+	[Fact]
 	public void TrialLocksTheSixthStageWhileTheGameIsUnpaid()
 	{
 		StartWith(-1, save =>
@@ -92,10 +108,10 @@ public class StageTests : GameTest
 		PlayerPrefs.SetString("FridayAward", DateTime.Now.ToString());
 		PlayerPrefs.SetInt("GetAward", (int)DayOfWeek.Tuesday);
 		int first = new[] { 1071, 1011, 1021, 1031, 1041, 1021, 1061 }[(int)DateTime.Now.DayOfWeek];
-		Tap("Invoke_ActivityPanel");
-		Tap("Invoke_StageEvent", 100);
+		Host.Command("tap Menu/UIMenu_StageControl/noticeBtnChange Tap");
+		Host.Command("tap Menu/UIMenu_StageControl/Stage_ActivityEvent/Btn_Activity0 Tap");
 		Assert.Equal("Invoke_StageSubEvent(" + first + ")", Stage_ActivityEvent.singleton.Button_Substages[0].methodWithParam);
-		Tap("Invoke_StageSubEvent", first);
+		Host.Command("tap Menu/UIMenu_StageControl/Stage_ActivityEvent/Button_Substage0 Tap");
 		HireAndStart();
 		Assert.Equal("Battle", Application.loadedLevelName);
 		Assert.Equal(100, Data.currentStage);

@@ -42,6 +42,17 @@ public abstract class GameTest : IDisposable
 		Host.Command("wait 0.2");
 	}
 
+	/// <summary>What a host command prints.</summary>
+	protected static string Printed(string command)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		Host.Command(command);
+		Console.SetOut(console);
+		return printed.ToString();
+	}
+
 	public void Dispose()
 	{
 		Engine.Reset();

@@ -52,9 +52,14 @@ public class C2SManager
 		ok("0");
 	}
 
+	// A stamina refill is paid from the account's gems: "101" when they are fewer than its price
+	// (the 10 that MenuStageManager.BuyFatigueSuccess takes).
 	public void BuyFatigue(EventResult ok, EventResult fail)
 	{
-		ok("0");
+		if (Convert.ToInt32(Get(Get(Game("GameRunningData"), "userInfo"), "gem")) < 10)
+			fail("101");
+		else
+			ok("0");
 	}
 
 	// "node|[ids]": the ids of the weapons the node grants (three for the skill-upgrade tutorial,

@@ -59,6 +59,9 @@ namespace UnityEngine
 				Time.fixedTimeD += Time.fixedDeltaTime;
 				Time.inFixed = true;
 				RunPass("FixedUpdate");
+				foreach (Coroutine c in coroutines.ToArray())
+					if (!c.done && c.waitFixed && !c.owner.destroyed)
+						c.Advance();
 				Time.inFixed = false;
 			}
 			RunPass("Update");

@@ -19,7 +19,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Resumes in the next frame.
+	// Resumes after the next fixed step (Engine.Step runs them at Time.fixedDeltaTime).
 	public sealed class WaitForFixedUpdate : YieldInstruction
 	{
 	}
@@ -34,6 +34,7 @@ namespace UnityEngine
 		internal int resumeFrame;
 		internal double resumeTime;
 		internal Coroutine waitFor;
+		internal bool waitFixed;
 
 		internal bool Ready
 		{
@@ -41,6 +42,8 @@ namespace UnityEngine
 			{
 				if (waitFor != null)
 					return waitFor.done;
+				if (waitFixed)
+					return false;
 				return Time.frameCount >= resumeFrame && Time.timeD + 1e-6 >= resumeTime;
 			}
 		}
@@ -49,6 +52,7 @@ namespace UnityEngine
 		internal void Advance()
 		{
 			waitFor = null;
+			waitFixed = false;
 			while (!done)
 			{
 				IEnumerator top = stack.Peek();
@@ -83,6 +87,7 @@ namespace UnityEngine
 					waitFor = (Coroutine)y;
 					return;
 				}
+				waitFixed = y is WaitForFixedUpdate;
 				resumeFrame = Time.frameCount + 1;
 				resumeTime = y is WaitForSeconds ? Time.timeD + ((WaitForSeconds)y).seconds : 0;
 				return;
