@@ -55,8 +55,8 @@ public class StageTests : GameTest
 		Assert.Equal(3, EnemyManager.m_pInstance.stageInfo.waves.Count);
 	}
 
-	[Fact]
-	public void TooLittleStaminaOffersGemsThenTheShop()
+	/// <summary>A save with 2 stamina, 5 gems.</summary>
+	static void StartTiredWithFiveGems()
 	{
 		StartWith(-1, save =>
 		{
@@ -64,6 +64,12 @@ public class StageTests : GameTest
 			Data.userInfo.lastServerTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		});
 		Data.userInfo.gem = 5;
+	}
+
+	[Fact]
+	public void TooLittleStaminaOffersGemsThenTheShop()
+	{
+		StartTiredWithFiveGems();
 		Tap("Invoke_StageNormal", 1);
 		Tap("Invoke_StageSub", 1);
 		Assert.Equal(GlobalText.User_FTG_NotEnough + "|" + GlobalText.User_Gem_ConsumeOne, DialogText);
@@ -85,12 +91,7 @@ public class StageTests : GameTest
 	[Fact]
 	public void StaminaRefillShortOfGemsIsRefusedByTheServer()
 	{
-		StartWith(-1, save =>
-		{
-			Data.userInfo.fatigue = 2;
-			Data.userInfo.lastServerTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-		});
-		Data.userInfo.gem = 5;
+		StartTiredWithFiveGems();
 		Tap("HandleOneGem");
 		Assert.Equal(GlobalText.Dialog_Network_ConnectError + "|" + GlobalText.Connect_Error, DialogText);
 		Assert.Equal(0, Data.userInfo.gem);
