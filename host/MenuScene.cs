@@ -248,11 +248,7 @@ public static partial class Scenes
 				s.gemPic = Button(s.gameObject, "gemPic");
 				s.RMBPic = Button(s.gameObject, "RMBPic");
 				foreach (GameObject price in new[] { s.coinPic, s.gemPic, s.RMBPic })
-				{
-					UIButton buy = price.GetComponent<UIButton>();
-					buy.scriptWithMethodToInvoke = s;
-					buy.methodToInvoke = "Invoke_ClickBuy";
-				}
+					Wire(price, s, "Invoke_ClickBuy");
 			});
 			w.obj_MainPanel = Obj("MainPanel", w.gameObject, false).AddComponent<Animation>();
 			w.obj_ShopWeaponParent = Obj("WeaponPage", w.gameObject, false);
@@ -267,9 +263,9 @@ public static partial class Scenes
 		// ---- rewards: tasks and achievements, daily login award
 		RewardManager rewards = Add<RewardManager>(Obj("RewardManager", root));
 		// The stage map's award button opens the reward centre.
-		UIButton awardBtn = stage.GetComponent<UIMenu_Stage>().obj_AwardBtn.AddComponent<UIButton>();
-		awardBtn.scriptWithMethodToInvoke = rewards;
-		awardBtn.methodToInvoke = "RealRefreshAwardInfo";
+		GameObject awardBtn = stage.GetComponent<UIMenu_Stage>().obj_AwardBtn;
+		awardBtn.AddComponent<UIButton>();
+		Wire(awardBtn, rewards, "RealRefreshAwardInfo");
 		Add<RewardController>(Obj("RewardController", root), r =>
 		{
 			r.obj_RewardItemPrefab = Prefab("RewardItem");
