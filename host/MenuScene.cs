@@ -177,6 +177,9 @@ public static partial class Scenes
 			e.Root_Sell = Obj("Root_Sell", equip);
 		});
 		Wire(equipPanel.button_Equipment, equipPanel, "DirectToEquipment");
+		Wire(equipPanel.button_Strengthen, equipPanel, "Invoke_Strengthen");
+		Wire(equipPanel.button_Evolution, equipPanel, "Invoke_Evolution");
+		Wire(equipPanel.button_SkillUp, equipPanel, "Invoke_SkillUp");
 		Add<Equip_SelectEquipment>(equip.transform.Find("Root_Equipment").gameObject, s =>
 		{
 			GameObject go = s.gameObject;

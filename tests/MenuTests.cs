@@ -50,4 +50,17 @@ public class MenuTests : GameTest
 		new ProfileManager().GetAll();
 		Assert.Equal(new[] { 0, 2 }, Data.package.currentEquips);
 	}
+
+	[Theory]
+	[InlineData(3)]
+	[InlineData(4)]
+	public void EvolutionOpensFromItsUnlockLevel(int level)
+	{
+		StartWith(GameConstant.Tutorial_UpgradeSkill_EndTeachNode, save => Data.userInfo.level = level);
+		Host.Command("tap Menu/Button_Equip Tap");
+		Host.Command("tap Menu/EquipPanel/Button_Evolution Tap");
+		bool unlocked = level >= GameConstant.UnlockLevel_Evolution;
+		Assert.Equal(unlocked, UIMenu_Equip.singleton.Root_Evolution.activeSelf);
+		Assert.Equal(!unlocked, DialogManager.instance.text_Content.Text == GlobalText.Equip_Evolution_Lock);
+	}
 }

@@ -25,7 +25,7 @@ public class SkillUpTests : GameTest
 			w[2] = save.AddWeapon(WeaponFactory.Instance().CreateWeapon("0112"));
 		});
 		Host.Command("tap Menu/UIMenuControl Invoke_EquipPanel");
-		Host.Command("tap Menu/EquipPanel Invoke_SkillUp");
+		Host.Command("tap Menu/EquipPanel/Button_SkillUp Tap");
 		Host.Command(Page + "Invoke_SelectWeapon");
 		Host.Command(Page + "CurrentSelectedUpgradeWeapon " + w[0]);
 		Host.Command(Page + "Invoke_SelectItem");

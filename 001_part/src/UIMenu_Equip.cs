@@ -228,6 +228,23 @@ public class UIMenu_Equip : MonoBehaviour
 	}
 
 	#region 按钮
+	private void Invoke_Strengthen()
+	{
+		SoundController.m_pIns.PlaySoundByName("Select");
+		CommenChangeState(EquipUIState.State_Strength);
+	}
+
+	private void Invoke_Evolution()
+	{
+		SoundController.m_pIns.PlaySoundByName("Select");
+		if(GameRunningData.m_pIns.userInfo.level < GameConstant.UnlockLevel_Evolution)
+		{
+			DialogManager.instance.Init(GlobalText.Reward_TipHead, GlobalText.Equip_Evolution_Lock);
+			return;
+		}
+		CommenChangeState(EquipUIState.State_Evolution);
+	}
+
 	private void Invoke_SkillUp()
 	{
 		SoundController.m_pIns.PlaySoundByName("Select");
