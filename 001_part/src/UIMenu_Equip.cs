@@ -236,24 +236,24 @@ public class UIMenu_Equip : MonoBehaviour
 
 	private void Invoke_Evolution()
 	{
-		SoundController.m_pIns.PlaySoundByName("Select");
-		if(GameRunningData.m_pIns.userInfo.level < GameConstant.UnlockLevel_Evolution)
-		{
-			DialogManager.instance.Init(GlobalText.Reward_TipHead, GlobalText.Equip_Evolution_Lock);
-			return;
-		}
-		CommenChangeState(EquipUIState.State_Evolution);
+		OpenFromLevel(GameConstant.UnlockLevel_Evolution, GlobalText.Equip_Evolution_Lock, EquipUIState.State_Evolution);
 	}
 
 	private void Invoke_SkillUp()
 	{
+		OpenFromLevel(GameConstant.UnlockLevel_UpgradeSkill, GlobalText.Equip_WeaponSkill_LockSkill, EquipUIState.State_WeaponSkill);
+	}
+
+	//等级不够时提示未解锁，否则打开该页面
+	private void OpenFromLevel(int _unlockLevel, string _lockText, EquipUIState _state)
+	{
 		SoundController.m_pIns.PlaySoundByName("Select");
-		if(GameRunningData.m_pIns.userInfo.level < GameConstant.UnlockLevel_UpgradeSkill)
+		if(GameRunningData.m_pIns.userInfo.level < _unlockLevel)
 		{
-			DialogManager.instance.Init(GlobalText.Reward_TipHead, GlobalText.Equip_WeaponSkill_LockSkill);
+			DialogManager.instance.Init(GlobalText.Reward_TipHead, _lockText);
 			return;
 		}
-		CommenChangeState(EquipUIState.State_WeaponSkill);
+		CommenChangeState(_state);
 	}
 
 	//新手引导把技能升级按钮指向这里（UIMenu_Tutorial.Equip_WeaponSkill_UpgradeBtn）
