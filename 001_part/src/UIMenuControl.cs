@@ -4,7 +4,7 @@ using System;
 /// <summary>
 /// The menu's frame: the user's gold, gems, level and stamina at the top, the marks on the menu
 /// buttons, the shared weapon detail plane, and the switch between the stage, equipment,
-/// equipment, lottery, social and others panels.
+/// lottery, social and others panels.
 /// Stamina (fatigue): userInfo.fatigue is the stamina held at userInfo.lastServerTime. Below the
 /// level's cap one point comes back every ftgRecoverSeconds of server time; GetCurFtg adds the
 /// points earned so far and moves lastServerTime on by the time they took.
