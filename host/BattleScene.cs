@@ -72,9 +72,9 @@ public static partial class Scenes
 		{
 			m.Obj_MyCharactor = player.gameObject;
 			m.Obj_FriendCharactor = friend.gameObject;
-			m.Position_1P = At("Position_1P", m.gameObject, -330, 0);
+			m.Position_1P = At("Position_1P", m.gameObject, -420, 30);
 			m.Position_2P = At("Position_2P", m.gameObject, -330, -120);
-			m.Position_Solo = At("Position_Solo", m.gameObject, -330, -50);
+			m.Position_Solo = At("Position_Solo", m.gameObject, -420, 10);
 		});
 
 		GameObject bone = Prefab("Bone");

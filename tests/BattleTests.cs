@@ -84,6 +84,22 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void ZombiesAtTheFenceInTheTopAndBottomRowsAreHitByAClickOnTheirPoints()
+	{
+		StartBattle();
+		Engine.Run(3.1f);
+		EnemyBase top = Alive[2], bottom = Alive[0];
+		Vector3 p = top.transform.position;
+		top.transform.position = new Vector3(p.x, Common.ENEMY_SPAWN_MIN_X + (Common.ENEMY_SPAWN_ROW - 1) * Common.ENEMY_SPAWN_ROW_WIDTH, p.z);
+		Engine.Run(12f);
+		Assert.Equal(ENEMY_STATE.ENEMY_ATTACK, top.m_CurrentState);
+		Click(top, -10);
+		Assert.True(top.m_HP < 100);
+		Click(bottom, -10);
+		Assert.True(bottom.m_HP < 100);
+	}
+
+	[Fact]
 	public void TheLastShotReloadsInTheWeaponsReloadTime()
 	{
 		StartBattle();
