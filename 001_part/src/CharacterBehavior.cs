@@ -57,6 +57,7 @@ public class CharacterBehavior : MonoBehaviour
     public void InitContentInfo(string _content)
     {
         this.Reset();
+        this.isWordByWord = 1;
         this.isBeginningChat = true;
         this.chatContent = _content;
     }
