@@ -142,7 +142,7 @@ public class ComboManager : MonoBehaviour
 
     public void ComboFinish()
     {
-        // Chains below the first threshold end silently and keep their count until the next kill.
+        // Chains below the first threshold end silently and their count is cleared.
         if (nCombo >= CombatData.m_pIns.comboPoint[0])
         {
             finishTimer = Time.time;
@@ -151,6 +151,7 @@ public class ComboManager : MonoBehaviour
             nCombo = 0;
             SoundController.m_pIns.PlaySoundByName("SpendGold");
         }
+        nCombo = 0;
 
     }
 
