@@ -344,9 +344,9 @@ public class DailyLoginPlugin : MonoBehaviour
 	{
 		m_currentDateTime = DailyTime.m_pIns.m_currentDateTime;
 		
-		// Days is the whole-day part of the difference, so 23 hours after the last login counts as
-		// 0 days, not as a new day.
-		System.TimeSpan dateSub = m_currentDateTime - m_lastLoginDateTime;
+		// Days counts calendar days between the two dates, so a login on the next calendar day
+		// counts as 1 day regardless of the hours elapsed.
+		System.TimeSpan dateSub = m_currentDateTime.Date - m_lastLoginDateTime.Date;
 		
 		// 01/01/0001 is the default written when no last login is stored.
 		if(m_lastLoginDateTime != System.DateTime.Parse(@"01/01/0001"))	//不是第一次打开游戏
@@ -418,6 +418,10 @@ public class DailyLoginPlugin : MonoBehaviour
 					m_bNeedRandomItem = true;
 					ClearDailyItemProfile();
 					m_delegate.SendMessage("Invoke_RandomDailyItem");
+				}
+				else
+				{
+					GetItemFromProfile();
 				}
 				UpdateDisplay();
 			}
