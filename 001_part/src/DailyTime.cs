@@ -153,7 +153,7 @@ public class DailyTime : MonoBehaviour
 	public DateTime GetCurrentDateTime(WWW www)
 	{
 		string CurrentdateTimeString = GetCurrentDateTimeString(www);
-		return StringToDateTime(CurrentdateTimeString);
+		return Convert.ToDateTime(CurrentdateTimeString, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	public string GetCurrentDateTimeString(WWW www)
