@@ -76,6 +76,8 @@ public class DropManager : MonoBehaviour {
 	
 	public IEnumerator DropAnim(int num)
 	{		
+		int rarity = this.rarity;
+		Vector2 position = this.position;
 		// Waits for the length of the normal animation whatever the rarity.
 		yield return new WaitForSeconds(dropAnimation.animationStates["normal"].endTime);
 		
@@ -86,8 +88,8 @@ public class DropManager : MonoBehaviour {
 		speed = 200;
 		GameObject dropItem = null;
 		
-		// Uses the shared rarity and position fields, so a newer Drop during the wait changes them
-		// for this box too.
+		// Uses the rarity and position copied before the wait, so a newer Drop during the wait
+		// does not change them for this box.
 		switch(rarity) {
 		case 1:
 			GameObject box = (GameObject)UnityEngine.Object.Instantiate(normalBox, position, Quaternion.identity);
