@@ -10,6 +10,7 @@ public class EffectBase : MonoBehaviour
 	private float m_TimeCounter = 0.0f;
 	
 	private bool IsActive = false;
+	private bool m_bRemoved = false;
 	
 	protected float m_CurrentEffectTime = 0f;
 	// Attach a SpriteRenderer to your animation as well as a SpriteAnimation
@@ -34,6 +35,17 @@ public class EffectBase : MonoBehaviour
 		
 		IsActive = true;
 		
+	}
+	
+	// Start runs only once, so an effect that the pool switches on again is set up here.
+	void OnEnable ()
+	{
+		if (m_bRemoved)
+		{
+			m_bRemoved = false;
+			m_CurrentEffectTime = 0f;
+			Start();
+		}
 	}
 	
 	// Update is called once per frame
@@ -72,6 +84,7 @@ public class EffectBase : MonoBehaviour
 	private void EndEffectInBase()
 	{
 		IsActive = false;
+		m_bRemoved = true;
 		// The object is moved far off screen before it is switched off, so a reused effect does
 		// not flash at its old spot.
 		this.transform.position = new Vector3(1000.0f, 1000.0f, 1000.0f);
