@@ -159,6 +159,7 @@ public class EnemyManager : MonoBehaviour {
             StartCoroutine(MainLogic(0));
         }
        
+        CheckEliteEnemy(0);
         //检查该wave是否有精英怪信息
         if (stageInfo.bosslist.Count > 0)
         {
@@ -216,10 +217,9 @@ public class EnemyManager : MonoBehaviour {
         //为每一波的怪物生成 血量属性及速度属性
         for (int i = 0; i < stageInfo.waves.Count; i++)
         {
-            // Adding a key that already exists throws. eliteDic is created only in Start and is
-            // never cleared, so loading a second stage in the same scene hits keys that are
-            // already present.
-            eliteDic.Add(i, new List<EliteInfo>());
+            // An existing key is replaced, so loading a second stage in the same scene starts
+            // each wave with an empty list.
+            eliteDic[i] = new List<EliteInfo>();
             foreach (EnemyInfomation info in stageInfo.waves[i])
             {
                 if (i == stageInfo.waves.Count - 1)
@@ -250,10 +250,8 @@ public class EnemyManager : MonoBehaviour {
         //检查精英怪是否有出现不合法的波次信息
         if (stageInfo.elites.Count > 0) {
             foreach (EliteInfo elite in stageInfo.elites) {
-                // Elite waves are clamped to 1..waves.Count and stay 1-based. Key waves.Count is
-                // never added to eliteDic, so an elite clamped to the top value makes this indexer
-                // throw. Since nextWave looks elites up by currentWave, an elite with wave 1
-                // appears when the second wave (index 1) starts.
+                // Elite waves are clamped to 1..waves.Count and stored under the 0-based wave
+                // index, so an elite with wave 1 appears when the first wave (index 0) starts.
                 if (elite.wave > stageInfo.waves.Count)
                 {
                     elite.wave = stageInfo.waves.Count;
@@ -262,7 +260,7 @@ public class EnemyManager : MonoBehaviour {
                     elite.wave = 1;
                 }
                 //将精英怪信息加入精英怪波次Map
-                eliteDic[elite.wave].Add(elite);
+                eliteDic[elite.wave - 1].Add(elite);
             }
         }
 
@@ -585,7 +583,7 @@ public class EnemyManager : MonoBehaviour {
     //进入下一波后首先触发精英怪召唤
     public void CheckEliteEnemy(int _wave)
     {
-        // eliteDic is keyed by 1-based elite waves but is read here with the 0-based currentWave.
+        // eliteDic is keyed by 0-based wave index, matching currentWave.
         // This indexer throws when a key is missing.
         if (eliteDic[_wave].Count > 0)
         {
@@ -641,6 +639,7 @@ public class EnemyManager : MonoBehaviour {
         // A negative enemy type is treated as an empty slot and spawns nothing.
         if (_info.enemyType < 0)
         {
+            SkipEnemy(_info);
             return;
         }
 
@@ -727,6 +726,20 @@ public class EnemyManager : MonoBehaviour {
                 aliveEnemyList.Add(white);
                 allEnemys.Add(white.gameObject);
             }
+            else
+            {
+                SkipEnemy(_info);
+            }
+        }
+    }
+
+    //未生成的怪物不计入该波剩余数量
+    private void SkipEnemy(EnemyInfomation _info)
+    {
+        if (!_info.isSummon)
+        {
+            waveLeft[_info.wave] = waveLeft[_info.wave] - 1;
+            CheckWaveEnemyClear();
         }
     }
 
@@ -770,13 +783,16 @@ public class EnemyManager : MonoBehaviour {
     public void DestoryAll()
     {
         foreach (KeyValuePair<string, EnemyBase> data in enemyDataList) {
-            // Destroy is given the component, not its GameObject, so the template and pooled
-            // objects themselves are not removed here.
-            Destroy(data.Value);
+            // Destroy is given the GameObject, so the template and pooled objects themselves
+            // are removed here.
+            Destroy(data.Value.gameObject);
         }
         foreach (KeyValuePair<string, List<EnemyBase>> data in enemyObjectsList) {
             foreach (EnemyBase enemy in data.Value) {
-                Destroy(enemy);
+                if (enemy != null)
+                {
+                    Destroy(enemy.gameObject);
+                }
             }
         }
     }
