@@ -457,6 +457,7 @@ public class Fence : MonoBehaviour {
 			{
 				m_HP = m_BaseHP;
 			}
+			UIFresh();
 			FENCE_STATE l_kState = ComputeState();
 			if(l_kState != m_State)
 			{
