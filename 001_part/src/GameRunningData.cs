@@ -472,7 +472,7 @@ public class LotteryXMLInfo
 				string key = ((System.Xml.XmlElement)node).GetAttribute("id");
 				// Scales the decimal probability to an int by 10^9, so 0.25 becomes 250000000. A
 				// value above about 2.147 overflows int, and a duplicate id makes Add throw.
-				int value = (int)(double.Parse(((System.Xml.XmlElement)node).GetAttribute("probability")) * (int)Mathf.Pow(10,9));
+				int value = (int)(double.Parse(((System.Xml.XmlElement)node).GetAttribute("probability"), System.Globalization.CultureInfo.InvariantCulture) * (int)Mathf.Pow(10,9));
 				LotteryFriendValueProDic.Add(key, value);
 			}
 		}
@@ -485,7 +485,7 @@ public class LotteryXMLInfo
 			if(typeof(System.Xml.XmlElement).Equals( node.GetType()))
 			{
 				string key = ((System.Xml.XmlElement)node).GetAttribute("id");
-				int value = (int)(double.Parse(((System.Xml.XmlElement)node).GetAttribute("probability")) * (int)Mathf.Pow(10,9));
+				int value = (int)(double.Parse(((System.Xml.XmlElement)node).GetAttribute("probability"), System.Globalization.CultureInfo.InvariantCulture) * (int)Mathf.Pow(10,9));
 				LotteryGemProDic.Add(key, value);
 			}
 		}
@@ -498,7 +498,7 @@ public class LotteryXMLInfo
 			if(typeof(System.Xml.XmlElement).Equals( node.GetType()))
 			{
 				string key = ((System.Xml.XmlElement)node).GetAttribute("id");
-				int value = (int)(double.Parse(((System.Xml.XmlElement)node).GetAttribute("probability")) * (int)Mathf.Pow(10,9));
+				int value = (int)(double.Parse(((System.Xml.XmlElement)node).GetAttribute("probability"), System.Globalization.CultureInfo.InvariantCulture) * (int)Mathf.Pow(10,9));
 				LotteryGem2ProDic.Add(key, value);
 			}
 		}
