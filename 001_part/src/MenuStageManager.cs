@@ -167,7 +167,10 @@ public class MenuStageManager : MonoBehaviour {
 		// A bought refill sets stamina to the full cap for the player level, not cap plus current.
 		UIMenuControl.singleton.SetFTGChange(GameConstant.GetAP_UpperLimit(GameRunningData.m_pIns.userInfo.level));
 		SoundController.m_pIns.PlaySoundByNameSolo("ExpAdd");
-		WhetherGoToFriendSelect();
+		if(isNormalStage)
+			WhetherGoToFriendSelect();
+		else
+			UIMenu_Stage.singleton.GoToFriendHelp();
 		RefushDataDisplay();
 		ProfileManager.GetSingleton().SaveUserInfo();
 
