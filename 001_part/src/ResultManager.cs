@@ -512,9 +512,8 @@ public class ResultManager : MonoBehaviour
     /// </summary>
     private void UploadDataAgain()
     {
-        // The retry posts the current tutorialProgress rather than the literal 1 from the first
-        // attempt.
-        C2SManager.m_pIns.PostTeachingNode(GameRunningData.m_pIns.userInfo.tutorialProgress, UploadDataSuccess, UploadDataFailed);
+        // The retry posts the same node 1 as the first attempt.
+        C2SManager.m_pIns.PostTeachingNode(1, UploadDataSuccess, UploadDataFailed);
     }
 
     /// <summary>
@@ -570,9 +569,12 @@ public class ResultManager : MonoBehaviour
             GameRunningData.m_pIns.userInfo.tutorialProgress = 14;
             nextProgress = 14;
         }
+        else
+        {
+            return;
+        }
 
-        // The stage progress values 1 to 4 set nextProgress. Any other value posts whatever
-        // nextProgress already holds.
+        // The stage progress values 1 to 4 set nextProgress. Any other value posts nothing.
         C2SManager.m_pIns.PostTeachingNode(nextProgress, UploadStageTutorialSuccess, UploadStageTutorialFailed);
     }
 
@@ -1031,9 +1033,9 @@ public class ResultManager : MonoBehaviour
                     break;
                 case DROP_TYPE.Coin:
                     boxCoins += System.Int32.Parse(boxlist[i].dropItem); break;
-                // Friend value drops are added to boxCoins, the same as coin drops.
+                // Friend value drops are added to the friend point total.
                 case DROP_TYPE.FriendValue:
-                    boxCoins += System.Int32.Parse(boxlist[i].dropItem);
+                    GameRunningData.m_pIns.userInfo.friendPoint += System.Int32.Parse(boxlist[i].dropItem);
                     break;
                 case DROP_TYPE.Gem:
                     GameRunningData.m_pIns.userInfo.gem += System.Int32.Parse(boxlist[i].dropItem); break;
@@ -1167,6 +1169,7 @@ public class ResultManager : MonoBehaviour
                         Text_NeedExp.Text = "" + (nextLevelEXP - nowExp);
                         Bar_EXP.Value = (float)nowExp / (float)nextLevelEXP;
                         GetExpAnimation.gameObject.SetActive(false);
+                        isLevelUp = GameRunningData.m_pIns.userInfo.level > lastLevel;
                         UIState = ResultUIState.LevelUp;
                     }
                     else
