@@ -45,6 +45,7 @@ public class RewardController : MonoBehaviour
 
     //Render
     private int rewardItemIndex = 0;
+    private Dictionary<UIScrollList, Coroutine> listBuildRoutines = new Dictionary<UIScrollList, Coroutine>();
     private RewardSchedule thisRewardSchedule = null;
     
     #endregion
@@ -111,10 +112,9 @@ public class RewardController : MonoBehaviour
     /// </summary>
     private IEnumerator GetScrollistListData(Dictionary<REWARD_STATE, List<RewardSchedule>> _stateDic, UIScrollList _scrollist)
     {
-        // rewardItemIndex is a shared field, and four of these coroutines can run at once from
-        // InitRewardPanel. Each one resets it and adds to it between yields, so the indexes can
-        // interleave across lists.
-        rewardItemIndex = 0;
+        // Each coroutine keeps its own index, since four of them can run at once from
+        // InitRewardPanel.
+        int itemIndex = 0;
         _scrollist.ClearList(true);
         if (_stateDic.ContainsKey(REWARD_STATE.COMPLETE) && _stateDic[REWARD_STATE.COMPLETE].Count > 0)
         {
@@ -122,8 +122,8 @@ public class RewardController : MonoBehaviour
             {
                 // Waits for each item to finish before creating the next, so items are inserted in
                 // order at increasing indexes.
-                yield return StartCoroutine(CreateRewardItems(_scrollist,rewardItemIndex,tempSchedule));
-                rewardItemIndex += 1;
+                yield return StartCoroutine(CreateRewardItems(_scrollist,itemIndex,tempSchedule));
+                itemIndex += 1;
             }
         }
 
@@ -131,8 +131,8 @@ public class RewardController : MonoBehaviour
         {
             foreach (RewardSchedule tempSchedule in _stateDic[REWARD_STATE.CONTINUE])
             {
-                yield return StartCoroutine(CreateRewardItems(_scrollist, rewardItemIndex, tempSchedule));
-                rewardItemIndex += 1;
+                yield return StartCoroutine(CreateRewardItems(_scrollist, itemIndex, tempSchedule));
+                itemIndex += 1;
             }
         }
     }
@@ -500,21 +500,31 @@ public class RewardController : MonoBehaviour
         {
             case AwardInfoType.Achievement:
                 RewardManager.singleton.RefreshAchievementAwardSchedule();
-                StartCoroutine(GetScrollistListData(RewardManager.singleton.achievementAwardScheduleState, achievementRewardScrollist));
+                StartListBuild(RewardManager.singleton.achievementAwardScheduleState, achievementRewardScrollist);
                 break;
             case AwardInfoType.Activity:
                 RewardManager.singleton.RefreshActivityAwardSchedule();
-                StartCoroutine(GetScrollistListData(RewardManager.singleton.activityAwardScheduleState, activityRewardScrollist));
+                StartListBuild(RewardManager.singleton.activityAwardScheduleState, activityRewardScrollist);
                 break;
             case AwardInfoType.Daily:
                 RewardManager.singleton.RefreshDailyAwardSchedule();
-                StartCoroutine(GetScrollistListData(RewardManager.singleton.dailyAwardScheduleState, dailyRewardScrollist));
+                StartListBuild(RewardManager.singleton.dailyAwardScheduleState, dailyRewardScrollist);
                 break;
             case AwardInfoType.System:
                 RewardManager.singleton.RefreshSystemAwardSchedule();
-                StartCoroutine(GetScrollistListData(RewardManager.singleton.systemAwardScheduleState, systemRewardScrollist));
+                StartListBuild(RewardManager.singleton.systemAwardScheduleState, systemRewardScrollist);
                 break;
         }
+    }
+
+    private void StartListBuild(Dictionary<REWARD_STATE, List<RewardSchedule>> _stateDic, UIScrollList _scrollist)
+    {
+        Coroutine running;
+        if (listBuildRoutines.TryGetValue(_scrollist, out running) && running != null)
+        {
+            StopCoroutine(running);
+        }
+        listBuildRoutines[_scrollist] = StartCoroutine(GetScrollistListData(_stateDic, _scrollist));
     }
 
     /// <summary>

@@ -144,6 +144,11 @@ namespace UnityEngine
 					c.done = true;
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Engine.coroutines)
