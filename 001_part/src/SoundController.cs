@@ -108,6 +108,7 @@ public class SoundController : MonoBehaviour
             {
                 if (AudioManager.m_pIns != null)
                 {
+                    soundSources[i].volume = AudioManager.m_pIns.soundVolume;
                     VolumeUpdate(_soundName, soundSources[i]);
                 }
                 soundSources[i].clip = clip;
