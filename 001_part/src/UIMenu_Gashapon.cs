@@ -147,6 +147,7 @@ public class UIMenu_Gashapon : MonoBehaviour
         UIMenuControl.singleton.WeaponInfoPlane.SetActive(false);
 
         curLotteryCounts = 0;
+        isClickedScreen = false;
         obj_ShieldLayer.active = false;
         door.SetActive(true);
         GashaponManager.singleton.DesignGashaponList(GameRunningData.m_pIns.lotteryLists);
@@ -902,8 +903,8 @@ public class UIMenu_Gashapon : MonoBehaviour
     }
 
     /// <summary>
-    /// isClickedScreen is set by Skip and cleared only when the door closes, so taps after a skip
-    /// are ignored until the next draw.
+    /// isClickedScreen is set by Skip and cleared when the door closes or a stored lottery replay
+    /// starts, so taps after a skip are ignored until the next draw.
     /// </summary>
     private void Invoke_WeaponPanel()
     {
