@@ -313,6 +313,10 @@ public class UIMenu_WeaponSkill : MonoBehaviour
         }
         else
         {
+            if (this.selectedItemIndexes.Count >= this.selectedItemsScripts.Count)
+            {
+                return;
+            }
             if (GetSkillUpProbability() >= 100)
             {
                 DialogManager.instance.Init(GlobalText.Reward_TipHead, GlobalText.Equip_WeaponSkill_MaxSkillWeapon, null);
