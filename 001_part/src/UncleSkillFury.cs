@@ -14,6 +14,7 @@ public class UncleSkillFury : BossSkillBase
 	static float Hpincrease;//恢复法血量百分比
 	static int SpeedMultiple;//速度提升倍数
 	float sustainTime;
+	bool attributeSet;
 	public UncleSkillFury(BossBase _boss , GameObject _beAttacker)
 	{
 		boss = _boss;
@@ -28,19 +29,23 @@ public class UncleSkillFury : BossSkillBase
 		Hpincrease = furyInfo.Hpincrease;
 		SpeedMultiple = furyInfo.SpeedMultiple;
 		sustainTime = furyInfo.sustainTime;
+		attributeSet = true;
 	}
 	/// <summary>
-	/// These fixed values override anything SetAttribute set, each time the skill starts.
+	/// These fixed values are used when SetAttribute has not been called.
 	/// </summary>
 	public override void SkillInit ()
 	{
 		skillName = "Skill";
 		boss.AnimationPlay (skillName);
-		FuryRangeWidth = 200;
-		FuryRangeHeight = 200;
-		Hpincrease = 0.3f;
-		SpeedMultiple = 2;
-		sustainTime = 10.0f;
+		if (!attributeSet)
+		{
+			FuryRangeWidth = 200;
+			FuryRangeHeight = 200;
+			Hpincrease = 0.3f;
+			SpeedMultiple = 2;
+			sustainTime = 10.0f;
+		}
 	}
 	public override void ProcessAnimEvent (SpriteAnimationEvent evt)
 	{
