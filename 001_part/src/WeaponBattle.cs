@@ -229,6 +229,7 @@ public class WeaponBattle : MonoBehaviour {
 			if(leftBullet + resumeBulletNum >= weapon.capacity)
 			{
 				isReload = false;
+				leftBullet = capacity;
 			}
 			else
 			{
