@@ -20,9 +20,6 @@ public class WeaponSkillFactory : MonoBehaviour
     private float HalfHpRank = 1f;
     private List<int> lastIndex = new List<int>();
 
-    /// <summary>
-    /// These ids fall inside the 16 to 42 range that ChangeFireSkill treats as fire skills.
-    /// </summary>
     private int[] fireskillIndexs = new int[9] { 16, 19, 22, 25, 28, 31, 34, 37, 40 };
 
     void Start()
@@ -536,9 +533,8 @@ public class WeaponSkillFactory : MonoBehaviour
             {
                 continue;
             }
-            // Only skills whose id parses to 16 through 42 are changed; an id that is not numeric
-            // throws here.
-            if(int.Parse(weapon.info.id)>=16 && int.Parse(weapon.info.id) <= 42)
+            // Only the fire missile skills are changed.
+            if(weapon is WSFireMissile)
             {
                 switch (_state)
                 {
