@@ -115,9 +115,15 @@ public class WeaponSpirit : DisplaySpirit
 			}
 			experienceCardScript = obj_ExperienceCard.GetComponent<ExperienceCardSprite>();
 			obj_WeaponCard.SetActive(false);
+			obj_ExperienceCard.SetActive(true);
 			experienceCardScript.InitExperienceCard(weapon);
 			return;
 		}
+		if(obj_ExperienceCard != null)
+		{
+			obj_ExperienceCard.SetActive(false);
+		}
+		obj_WeaponCard.SetActive(true);
 
 		if(selectPic != null)
 		{
@@ -630,6 +636,10 @@ public class WeaponSpirit : DisplaySpirit
 	private void DisplayLansquenetMoney()
 	{
 		obj_LansquenetParent.SetActive(true);
+		obj_Free.SetActive(true);
+		obj_NoneFree.SetActive(true);
+		lansCoinText.gameObject.SetActive(true);
+		lansGemText.gameObject.SetActive(true);
 		// Unknown types hide the paid marker and leave the free one showing; 3 and 4 star veterans
 		// cost coins, special troops cost gems.
 		if(friendInfo.lansquenetType==LansquenetType.Unknown)
