@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Loads one chapter's XML and fills a reusable StageInfo; one instance serves every stage of that
@@ -127,7 +128,7 @@ public class XMLInfo
                         XmlElement enemy = (XmlElement)n;
                         _type = enemy.GetAttribute("type");
                         _row = int.Parse(enemy.GetAttribute("row"));
-                        _wait = float.Parse(enemy.GetAttribute("wait"));
+                        _wait = float.Parse(enemy.GetAttribute("wait"), CultureInfo.InvariantCulture);
                         // The type is read by position: the first two characters are the enemy
                         // number and the fourth is the color digit. For "05_2" that is enemy 5
                         // with color 2; the third character is never read.
@@ -155,12 +156,12 @@ public class XMLInfo
                         string type = eliteEnemy.GetAttribute("type");
                         info.enemyType = (ENEMY_TYPE)Enum.Parse(typeof(ENEMY_TYPE), int.Parse(type.Substring(0, 2)).ToString());
                         info.row = int.Parse(eliteEnemy.GetAttribute("row"));
-                        info.waitTime = float.Parse(eliteEnemy.GetAttribute("wait"));
+                        info.waitTime = float.Parse(eliteEnemy.GetAttribute("wait"), CultureInfo.InvariantCulture);
                         info.color = (WEAPON_COLOR)Enum.Parse(typeof(WEAPON_COLOR), type[3].ToString());
                         info.wave = int.Parse(eliteEnemy.GetAttribute("wave"));
-                        info.scale = float.Parse(eliteEnemy.GetAttribute("scale"));
+                        info.scale = float.Parse(eliteEnemy.GetAttribute("scale"), CultureInfo.InvariantCulture);
                         info.hp = int.Parse(eliteEnemy.GetAttribute("hp"));
-                        info.speed = float.Parse(eliteEnemy.GetAttribute("speed"));
+                        info.speed = float.Parse(eliteEnemy.GetAttribute("speed"), CultureInfo.InvariantCulture);
                         info.attack = int.Parse(eliteEnemy.GetAttribute("attack"));
                         info.isElite = true;
                         eliteList.Add(info);
@@ -192,12 +193,12 @@ public class XMLInfo
         stageInfo.experience = int.Parse(xmlNode.SelectSingleNode("Exp").InnerText);
         stageInfo.coin = int.Parse(xmlNode.SelectSingleNode("Coin").InnerText);
         stageInfo.describe = xmlNode.SelectSingleNode("Describe").InnerText;
-        stageInfo.HpMultiple = float.Parse(xmlNode.SelectSingleNode("HpMul").InnerText);
-        stageInfo.SpeedMultiple = float.Parse(xmlNode.SelectSingleNode("SpeedMul").InnerText);
+        stageInfo.HpMultiple = float.Parse(xmlNode.SelectSingleNode("HpMul").InnerText, CultureInfo.InvariantCulture);
+        stageInfo.SpeedMultiple = float.Parse(xmlNode.SelectSingleNode("SpeedMul").InnerText, CultureInfo.InvariantCulture);
         try
         {
             // A missing or bad LastWaveSpeed defaults to 1, and LastWaveHP below does the same.
-            stageInfo.LastWaveSpeed = float.Parse(xmlNode.SelectSingleNode("LastWaveSpeed").InnerText);
+            stageInfo.LastWaveSpeed = float.Parse(xmlNode.SelectSingleNode("LastWaveSpeed").InnerText, CultureInfo.InvariantCulture);
         }
         catch (Exception)
         {
@@ -206,7 +207,7 @@ public class XMLInfo
         try
         {
 
-            stageInfo.LastWaveHp = float.Parse(xmlNode.SelectSingleNode("LastWaveHP").InnerText);
+            stageInfo.LastWaveHp = float.Parse(xmlNode.SelectSingleNode("LastWaveHP").InnerText, CultureInfo.InvariantCulture);
         }
         catch (Exception)
         {
@@ -232,8 +233,8 @@ public class XMLInfo
             }
         }
         //读取敌人掉落信息
-        stageInfo.rareEnemyShowPro = float.Parse(xmlNode.SelectSingleNode("RareEnemyShowPro").InnerText);
-        stageInfo.goldenBoxPro = float.Parse(xmlNode.SelectSingleNode("GoldenBoxPro").InnerText);
+        stageInfo.rareEnemyShowPro = float.Parse(xmlNode.SelectSingleNode("RareEnemyShowPro").InnerText, CultureInfo.InvariantCulture);
+        stageInfo.goldenBoxPro = float.Parse(xmlNode.SelectSingleNode("GoldenBoxPro").InnerText, CultureInfo.InvariantCulture);
         stageInfo.DropItemId = xmlNode.SelectSingleNode("DropItemId").InnerText;
         stageInfo.RareDropRarity = int.Parse(((XmlElement)xmlNode.SelectSingleNode("DropItemId")).GetAttribute("rarity"));
         xlist = xmlNode.SelectSingleNode("NormalBoxPro").ChildNodes;
@@ -246,19 +247,23 @@ public class XMLInfo
                 stageInfo.NormalBoxId.Add(((XmlElement)xlist[i]).GetAttribute("id"));
                 // Each box chance is scaled by the global ratio, e.g. 0.2 with a ratio of 1.5
                 // gives 0.3.
-                stageInfo.NormalBoxPro.Add(float.Parse(xlist[i].InnerText) * GameRunningData.m_pIns.BoxDropProRatio);
+                stageInfo.NormalBoxPro.Add(float.Parse(xlist[i].InnerText, CultureInfo.InvariantCulture) * GameRunningData.m_pIns.BoxDropProRatio);
             }
         }
     }
 
     /// <summary>
-    /// Resets only waves, enemyHP and bosslist; other StageInfo fields keep values from the
-    /// previous stage.
+    /// Resets waves, elites, enemyHP, enemySpeed, the box lists and bosslist; other StageInfo
+    /// fields keep values from the previous stage.
     /// </summary>
     private void clearStageInfo()
     {
         stageInfo.waves.Clear();
         stageInfo.enemyHP.Clear();
+        stageInfo.enemySpeed.Clear();
+        stageInfo.elites.Clear();
+        stageInfo.NormalBoxId.Clear();
+        stageInfo.NormalBoxPro.Clear();
         stageInfo.bosslist.Clear();
     }
 
