@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 public class BossConfigReader
@@ -64,9 +65,7 @@ public class BossConfigReader
 					BossInfomation bossInfomation = new BossInfomation ();
 					XmlElement ele = (XmlElement)node;
 					bossInfomation.type = (BOSS_TYPE)int.Parse (ele.GetAttribute ("type"));
-					// float.Parse follows the current culture, so a decimal point in the file may
-					// be read differently on a machine whose culture uses a comma.
-					bossInfomation.scale = float.Parse (ele.GetAttribute ("scale"));
+					bossInfomation.scale = float.Parse (ele.GetAttribute ("scale"), CultureInfo.InvariantCulture);
 					bossInfomation.color = (WEAPON_COLOR)int.Parse (ele.GetAttribute ("color"));
 					bossInfomation.wave = int.Parse (ele.GetAttribute ("wave"));
 					bossInfomation.wait = int.Parse (ele.GetAttribute ("wait"));
@@ -75,7 +74,7 @@ public class BossConfigReader
 					bossInfomation.speed = int.Parse (ele.GetAttribute ("speed"));
 					bossInfomation.damage = int.Parse (ele.GetAttribute ("damage"));
 					bossInfomation.iq = int.Parse (ele.GetAttribute ("iq"));
-					bossInfomation.healRatio = float.Parse (ele.GetAttribute ("heal"));
+					bossInfomation.healRatio = float.Parse (ele.GetAttribute ("heal"), CultureInfo.InvariantCulture);
 					// The skill reader is picked from the type just parsed, so the type attribute
 					// must be read before the skills.
 					bossInfomation.skillinfo = ReadBossSkillByType (bossInfomation.type, node);
@@ -137,7 +136,7 @@ public class BossConfigReader
 				if ("drop".Equals (drop.Name)) {
 					XmlElement ele = (XmlElement)drop;
 					// The element's text is the float value and its id attribute is the item key.
-					DropItem item = new DropItem (float.Parse (ele.InnerText), ele.GetAttribute ("id"));
+					DropItem item = new DropItem (float.Parse (ele.InnerText, CultureInfo.InvariantCulture), ele.GetAttribute ("id"));
 					list.Add (item);
 				}
 			}
@@ -164,7 +163,7 @@ public class BossConfigReader
 		if (furyEle.ChildNodes.Count != 0) {
 			furyInfo.FuryRangeWidth = int.Parse (furyEle.SelectSingleNode ("FuryRangeWidth").InnerText);
 			furyInfo.FuryRangeHeight = int.Parse (furyEle.SelectSingleNode ("FuryRangeHeight").InnerText);
-			furyInfo.Hpincrease = float.Parse (furyEle.SelectSingleNode ("Hpincrease").InnerText);
+			furyInfo.Hpincrease = float.Parse (furyEle.SelectSingleNode ("Hpincrease").InnerText, CultureInfo.InvariantCulture);
 			furyInfo.SpeedMultiple = int.Parse (furyEle.SelectSingleNode ("SpeedMultiple").InnerText);
 			furyInfo.sustainTime = int.Parse (furyEle.SelectSingleNode ("sustainTime").InnerText);
 		}
@@ -174,7 +173,7 @@ public class BossConfigReader
 			callInfo.callZombieNum = int.Parse (callEle.SelectSingleNode ("callZombieNum").InnerText);
 			callInfo.callZombieType = int.Parse (callEle.SelectSingleNode ("callZombieType").InnerText);
 			callInfo.callZombieHp = int.Parse (callEle.SelectSingleNode ("callZombieHp").InnerText);
-			callInfo.callZombieSpeed = float.Parse (callEle.SelectSingleNode ("callZombieSpeed").InnerText);
+			callInfo.callZombieSpeed = float.Parse (callEle.SelectSingleNode ("callZombieSpeed").InnerText, CultureInfo.InvariantCulture);
 		}
 		skillInfos.Add (furyInfo);
 		skillInfos.Add (callInfo);
@@ -200,8 +199,8 @@ public class BossConfigReader
 			// The XML tag callZombieNum fills the callZombieCount field.
 			fatSonSkillInfo.callZombieCount = int.Parse (fatSonEle.SelectSingleNode ("callZombieNum").InnerText);
 			fatSonSkillInfo.callZombieHp = int.Parse (fatSonEle.SelectSingleNode ("callZombieHp").InnerText);
-			fatSonSkillInfo.callZombieSpeed = float.Parse (fatSonEle.SelectSingleNode ("callZombieSpeed").InnerText);
-			fatSonSkillInfo.addSpeed = float.Parse (fatSonEle.SelectSingleNode ("addSpeed").InnerText);
+			fatSonSkillInfo.callZombieSpeed = float.Parse (fatSonEle.SelectSingleNode ("callZombieSpeed").InnerText, CultureInfo.InvariantCulture);
+			fatSonSkillInfo.addSpeed = float.Parse (fatSonEle.SelectSingleNode ("addSpeed").InnerText, CultureInfo.InvariantCulture);
 			fatSonSkillInfo.addLimit = int.Parse (fatSonEle.SelectSingleNode ("addLimit").InnerText);
 			skillInfos.Add (fatSonSkillInfo); 
 		}
@@ -233,7 +232,7 @@ public class BossConfigReader
 				// callZombieSpeed is parsed as an int here, so a value with a fraction, such as
 				// 1.5, throws and lands in the catch.
 				fatFatherThrowInfo.callZombieSpeed = fatFatherEle.SelectSingleNode ("callZombieSpeed") != null ? int.Parse (fatFatherEle.SelectSingleNode ("callZombieSpeed").InnerText) : 0;
-				fatFatherThrowInfo.interval = fatFatherEle.SelectSingleNode ("interval") != null ? float.Parse (fatFatherEle.SelectSingleNode ("interval").InnerText) : 0f;
+				fatFatherThrowInfo.interval = fatFatherEle.SelectSingleNode ("interval") != null ? float.Parse (fatFatherEle.SelectSingleNode ("interval").InnerText, CultureInfo.InvariantCulture) : 0f;
 			} catch {
 				fatFatherThrowInfo.callZombieCount = 0;
 			}
@@ -266,12 +265,12 @@ public class BossConfigReader
 					BirdHurricaneInfo birdHurricaneInfo = new BirdHurricaneInfo ();
 					birdHurricaneInfo.skillInfoName = "Hurricane";
 					birdHurricaneInfo.hp = int.Parse (birdSkillNode.SelectSingleNode ("hp").InnerText);
-					birdHurricaneInfo.speed = float.Parse (birdSkillNode.SelectSingleNode ("speed").InnerText);
+					birdHurricaneInfo.speed = float.Parse (birdSkillNode.SelectSingleNode ("speed").InnerText, CultureInfo.InvariantCulture);
 					birdHurricaneInfo.damage = int.Parse (birdSkillNode.SelectSingleNode ("damage").InnerText);
 					birdHurricaneInfo.damageNum = int.Parse (birdSkillNode.SelectSingleNode ("damageNum").InnerText);
 					birdHurricaneInfo.hurricaneNum = int.Parse (birdSkillNode.SelectSingleNode ("hurricaneNum").InnerText);
-					birdHurricaneInfo.interval = float.Parse (birdSkillNode.SelectSingleNode ("interval").InnerText);
-					birdHurricaneInfo.maxDuration = float.Parse (birdSkillNode.SelectSingleNode ("maxDuration").InnerText);
+					birdHurricaneInfo.interval = float.Parse (birdSkillNode.SelectSingleNode ("interval").InnerText, CultureInfo.InvariantCulture);
+					birdHurricaneInfo.maxDuration = float.Parse (birdSkillNode.SelectSingleNode ("maxDuration").InnerText, CultureInfo.InvariantCulture);
 					skillInfos.Add (birdHurricaneInfo);
 				} else if ("Subduction".Equals (birdSkillNode.Name)) {
 					BirdSubductionInfo birdSubductionInfo = new BirdSubductionInfo ();
@@ -293,7 +292,7 @@ public class BossConfigReader
 				// Only children named Heal are read, and each one adds its own entry.
 				if ("Heal".Equals (skill.Name)) {
 					HeadNurseHealInfo info = new HeadNurseHealInfo();
-					info.healRatio = float.Parse (skill.SelectSingleNode ("healRatio").InnerText);
+					info.healRatio = float.Parse (skill.SelectSingleNode ("healRatio").InnerText, CultureInfo.InvariantCulture);
 					ret.Add(info);
 				}
 			}

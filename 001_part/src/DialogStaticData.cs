@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -69,7 +70,7 @@ public class DialogStaticData
 		content.contentName = ele.GetAttribute("name");
 		content.contentText_Row1 = ele.GetAttribute("text");
 		content.contentText_Row2 = ele.GetAttribute("text2");
-		content.contentTextSize = float.Parse(Attr(ele, "size", "20"));
+		content.contentTextSize = float.Parse(Attr(ele, "size", "20"), CultureInfo.InvariantCulture);
 		content.contentNextTextIndex = int.Parse(ele.GetAttribute("next"));
 		content.contentShowWay = (DialogContentShow_Type)Enum.Parse(typeof(DialogContentShow_Type), Attr(ele, "show", "ContentShow_Single"));
 		content.dialogTriggerType = (DialogTriggerEvent_Type)Enum.Parse(typeof(DialogTriggerEvent_Type), Attr(ele, "trigger", "None"));

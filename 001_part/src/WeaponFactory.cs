@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Xml;
+using System.Globalization;
 
 public class WeaponFactory {
     //加载武器池        
@@ -151,9 +152,9 @@ public class WeaponFactory {
                 weaponBase.rarity = int.Parse(weaponElement.GetAttribute("rarity"));
                 weaponBase.describe = weaponElement.GetAttribute("describe");
                 weaponBase.capacity = int.Parse(weaponElement.GetAttribute("capacity"));
-                weaponBase.damage = float.Parse(weaponElement.GetAttribute("damage"));
+                weaponBase.damage = float.Parse(weaponElement.GetAttribute("damage"), CultureInfo.InvariantCulture);
                 weaponBase.rate = int.Parse(weaponElement.GetAttribute("rate"));
-                weaponBase.reloadTime = float.Parse(weaponElement.GetAttribute("reloadtime"));
+                weaponBase.reloadTime = float.Parse(weaponElement.GetAttribute("reloadtime"), CultureInfo.InvariantCulture);
                 weaponBase.range = int.Parse(weaponElement.GetAttribute("range"));
                 Dictionary<string, int> materialsDic = new Dictionary<string, int>();
                 XmlNodeList materialsNodeList = node.ChildNodes;
