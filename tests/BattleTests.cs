@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,38 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void TheChapterFilesDecimalsReadTheSameWhereTheLocaleWritesThemWithAComma()
+	{
+		CultureInfo was = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			StartBattle();
+			Engine.Run(3.1f);
+			Assert.Equal(3, Alive.Count);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = was;
+		}
+	}
+
+	[Fact]
+	public void AWaveSlotThatSpawnsNothingDoesNotHoldBackTheNextWave()
+	{
+		StartBattle();
+		EnemyManager.m_pInstance.stageInfo.waves[0][1].enemyType = (ENEMY_TYPE)(-1);
+		Engine.Run(3.1f);
+		foreach (EnemyBase e in Alive.ToArray())
+			e.MSG_Game(new MsgItemFireBomb { m_Power = 1000 });
+		Engine.Run(3f);
+		Assert.Equal(1, EnemyManager.m_pInstance.currentWave);
+	}
+
+	[Fact]
 	public void ClickFiresAndDamageGoesByColourAndHeadShot()
 	{
 		StartBattle();
@@ -81,6 +114,18 @@ public class BattleTests : GameTest
 		Assert.Contains(EnemyManager.m_pInstance.droplist, d => d.dropItemId == "2;50");
 		Vector3 slot = GameObject.Find("DropSlot0").transform.position;
 		Assert.Contains(GameObject.Find("DropBoxs").transform.Cast<Transform>(), t => t.name.EndsWith("Box(Clone)") && t.position == slot);
+	}
+
+	[Fact]
+	public void KillsFurtherApartThanTheComboWindowPayNoBonus()
+	{
+		StartBattle();
+		Engine.Run(3.1f);
+		Alive[0].MSG_Game(new MsgItemFireBomb { m_Power = 1000 });
+		Alive[0].MSG_Game(new MsgItemFireBomb { m_Power = 1000 });
+		Engine.Run(4f);
+		Alive[0].MSG_Game(new MsgItemFireBomb { m_Power = 1000 });
+		Assert.Equal(0, ComboManager.m_Ins.totalBonusCOins);
 	}
 
 	[Fact]

@@ -84,10 +84,13 @@ public class ResultTests : GameTest
 	}
 
 	[Fact]
-	public void BoxWeaponGoesIntoTheSavedPackage()
+	public void BoxWeaponAndFriendPointsGoIntoTheSave()
 	{
 		Clear(1, null, "1;0613");
+		EnemyManager.m_pInstance.AddDropList("3;50");
+		int friendPoint = Data.userInfo.friendPoint;
 		TapToMenu();
+		Assert.Equal(friendPoint + 50, Saved.friendPoint);
 		new ProfileManager().GetAll();
 		// The drop's id is name, colour and star: MK46 (06), red, three stars.
 		Assert.Single(Data.package.weapons.Values, w => w.GetWeaponIdentifier().StartsWith("0613"));

@@ -55,6 +55,23 @@ public class StageTests : GameTest
 		Assert.Equal(3, EnemyManager.m_pInstance.stageInfo.waves.Count);
 	}
 
+	[Fact]
+	public void AnEliteOfWaveOneComesWithTheFirstWave()
+	{
+		StartWith(-1, save =>
+		{
+			Data.userInfo.stageProgress = 8;
+			Data.userInfo.chapterProgress = 3;
+		});
+		// Stage 8, the second of chapter 3: its elite has wave 1 and a wait of 2 s.
+		Tap("Invoke_StageNormal", 3);
+		Tap("Invoke_StageSub", 2);
+		HireAndStart();
+		Engine.Run(2.5f);
+		Assert.Equal(0, EnemyManager.m_pInstance.currentWave);
+		Assert.Single(EnemyManager.m_pInstance.aliveEnemyList, e => e.infomation.isElite);
+	}
+
 	/// <summary>A save with 2 stamina, 5 gems.</summary>
 	static void StartTiredWithFiveGems()
 	{
