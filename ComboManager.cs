@@ -148,7 +148,6 @@ public class ComboManager : MonoBehaviour
             finishTimer = Time.time;
             isComboFinish = true;
             ShowCombo();
-            nCombo = 0;
             SoundController.m_pIns.PlaySoundByName("SpendGold");
         }
         nCombo = 0;

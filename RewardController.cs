@@ -44,7 +44,6 @@ public class RewardController : MonoBehaviour
     public SpriteText title_LimitStageTimes;
 
     //Render
-    private int rewardItemIndex = 0;
     private Dictionary<UIScrollList, Coroutine> listBuildRoutines = new Dictionary<UIScrollList, Coroutine>();
     private RewardSchedule thisRewardSchedule = null;
     
