@@ -74,6 +74,7 @@ public class BossBase : EnemySpuerBase
 	void Awake()
 	{
 		isBoss = true;
+		this.color = WEAPON_COLOR.NONE;
         spriteRenderer = this.gameObject.GetComponent<SpriteRenderer>();
         spriteAnimation = this.gameObject.GetComponent<SpriteAnimation>();
 	}
@@ -90,7 +91,6 @@ public class BossBase : EnemySpuerBase
 		bossState = this.stateWaitting;
 		this.skillList = new List<BossSkillBase>();
 		this.actions = new Queue<BossAction>();
-		this.color = WEAPON_COLOR.NONE;
 		this.attactTraget = GameObject.Find("Fence");
 		this.comboManager = GameObject.Find("ComboManager");
 		HitedCreateTime = Time.time;

@@ -30,5 +30,6 @@ public enum EFFECT_TYPE
     Effect_BossDie2,
     Effect_ReleaseSkill,
     Effect_SlowDown,
-    Effect_NBomb
+    Effect_NBomb,
+    Effect_FireLeft
 }

@@ -5,7 +5,7 @@ public class EffectFireLeft : EffectBase {
 
     public override void StartEffect()
     {
-		m_EffectType = EFFECT_TYPE.Effect_IceLeft;
+		m_EffectType = EFFECT_TYPE.Effect_FireLeft;
 		m_EffectName = "EffectFireLeft";
 		spriteAnimation.StopAll();
 		spriteAnimation.Play(m_EffectName + "Start");

@@ -7,7 +7,7 @@ public class EffectIce : EffectBase
         // Depth is set before the type and name so it uses the position the effect was placed at.
         FreshDepth();
 
-        m_EffectType = EFFECT_TYPE.Effect_Bomb;
+        m_EffectType = EFFECT_TYPE.Effect_Ice;
 
         m_EffectName = "EffectIce";
         spriteAnimation.StopAll();

@@ -72,17 +72,17 @@ public class FatSonSkill : BossSkillBase {
 		if (evt.stringParameter.Equals ("Skill"))
 		{
 			boss.ShowReleaseAnim();
+			// addSpeedTime goes up once per cast, before the enemies are sped up, and can end at
+			// addLimit+1 because the check is <=.
+			if ((boss as FatSon).addSpeedTime <= addLimit)
+			{
+				(boss as FatSon).addSpeedTime++;
+			}
 			foreach (var enemy in EnemyManager.m_pInstance.aliveEnemyList) 
 			{
 				// The multiplier grows with addSpeedTime, e.g. addSpeed 0.1 and addSpeedTime 2
 				// gives 1.2x; it compounds on each enemy's current speed.
 				enemy.m_MoveSpeed *= ((boss as FatSon).addSpeedTime*addSpeed+1.0f);
-				// addSpeedTime goes up once per enemy, not once per cast, and can end at
-				// addLimit+1 because the check is <=.
-				if ((boss as FatSon).addSpeedTime <= addLimit)
-				{
-					(boss as FatSon).addSpeedTime++;
-				}
 			}
 		}
 	}

@@ -9,8 +9,6 @@ public class LoadingManager1 : MonoBehaviour
             return;
 
         Debug.Log(":  GameRunningData.m_pIns.NextScene  " + GameRunningData.m_pIns.NextScene);
-        // This starts an async load and also calls LoadScene for the same scene.
-        Application.LoadLevelAsync(GameRunningData.m_pIns.NextScene);
         GameRunningData.m_pIns.LoadScene(GameRunningData.m_pIns.NextScene, true);
 	}
 

@@ -369,14 +369,16 @@ public class RewardAnalyseDataSource : MonoBehaviour
         var str = _info[0].Split('|')[1];
         var info = str.Split(new string[] { "Str:" }, StringSplitOptions.None);
 
-        // All six tables are cleared first because the Analyse methods use Dictionary.Add, which
-        // throws on a key that already exists from an earlier load.
+        // All six tables and the day's counts are cleared first: the Analyse methods use
+        // Dictionary.Add, which throws on a key that already exists from an earlier load, and a
+        // "[]" section fills nothing.
         GameRunningData.m_pIns.AchievementAwardInfoDic.Clear();
         GameRunningData.m_pIns.DailyAwardInfoDic.Clear();
         GameRunningData.m_pIns.ActivityAwardInfoDic.Clear();
         GameRunningData.m_pIns.SystemAwardInfoDic.Clear();
         GameRunningData.m_pIns.AwardGetInfoDic.Clear();
         GameRunningData.m_pIns.TaskAwardGetInfoDic.Clear();
+        GameRunningData.m_pIns.taskSchedule = new DailyTaskBase();
 
 
         // A section equal to "[]" is skipped, so its table stays empty and any lists it would add

@@ -161,12 +161,10 @@ public class Stage_ActivityEvent : MonoBehaviour {
             //如果章节活动还没开始
             if (TempBeginTime.CompareTo(curTime) > 0) {
                 tempChapterNum.Add(tempChapter.Key);
-                // The break stops the scan at the first chapter that has not started or has ended,
-                // so chapters after it are not labelled on this pass.
-                break;
+                continue;
             } else if (curTime.CompareTo(TempEndTime) >= 0) {
                 tempChapterNum.Add(tempChapter.Key);
-                break;
+                continue;
             }
             //章节活动正在进行中
             //显示剩余时间
@@ -192,7 +190,7 @@ public class Stage_ActivityEvent : MonoBehaviour {
                         else {
                             // Under one minute left counts as ended, the same as a past end time.
                             tempChapterNum.Add(tempChapter.Key);
-                            break;
+                            continue;
                         }
                     }
 
@@ -226,6 +224,7 @@ public class Stage_ActivityEvent : MonoBehaviour {
         //去掉已过时章节活动
         foreach (var temp in tempChapterNum) {
             activityChapterInfo.Remove(temp);
+            activityChapterID.Remove(temp);
         }
         tempChapterNum.Clear();
     }
@@ -235,8 +234,7 @@ public class Stage_ActivityEvent : MonoBehaviour {
         WhetherOpenTHeActivity();
         DateTime curTime = DailyTime.m_pIns.m_currentDateTime + DateTime.Now.Subtract(DailyTime.m_pIns.m_currentLocalDateTime);
 
-        // activityChapterID keeps every type 2 chapter while this count drops ended ones, so a
-        // slot's button can point at an id that was removed.
+        // activityChapterID and this count both drop the chapters that are over or not started.
         int NumOfActivity = activityChapterInfo.Count;
         text_EveryActivityName[0].Text = GetWeekName(curTime.DayOfWeek);
 

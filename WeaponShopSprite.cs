@@ -93,8 +93,7 @@ public class WeaponShopSprite : DisplaySpirit {
 
          weaponNameText.Text = string.Empty;
          UIMenu_DetailWeaponInfo.singleton.SetWeaponNamePrefix(weaponNameText, weapon.WeaponName, weapon.star, true, false);
-        // This overwrites the name that SetWeaponNamePrefix just wrote into the same text.
-        weaponNameText.Text = "五星高级武器";
+        weaponNameText.Text += weapon.name;
 
     }
 

@@ -81,6 +81,9 @@ public class BossTests : GameTest
 	public void UncleHurtAtTheFenceWalksBackToCallZombies()
 	{
 		BossBase uncle = Boss(3);
+		// Its bossConfig colour (blue) holds after its first frame: a green shot hits harder.
+		uncle.MSG_Game(new MsgShotgun { damege = 100, color = WEAPON_COLOR.GREEN });
+		Assert.Equal(uncle.baseHP - (int)(100 * CombatData.m_pIns.damageUp), uncle.HP);
 		RunUntil(() => uncle.bossState.state == BOSS_STATE.ATTACK);
 		int hp = Fence.m_HP;
 		uncle.MSG_Game(new MsgItemFireBomb { m_Power = uncle.baseHP / 5 });
@@ -101,7 +104,9 @@ public class BossTests : GameTest
 		Assert.Equal(300, son.transform.position.x);
 		RunUntil(() => son.bossState.state == BOSS_STATE.MOVE);
 		Assert.NotEqual(0, Summoned);
-		Assert.NotEqual(0, son.addSpeedTime);
+		// One cast, one step up, the same for every zombie it called.
+		Assert.Equal(1, son.addSpeedTime);
+		Assert.Single(Alive.Where(e => e.infomation.isSummon).Select(e => e.m_MoveSpeed).Distinct());
 	}
 
 	[Fact]

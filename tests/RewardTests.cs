@@ -73,6 +73,11 @@ public class RewardTests : GameTest
 		ReopenMenu();
 		Assert.Equal(0, RewardManager.singleton.GetDailyAwardComCounts());
 		Assert.Equal(gold + Content(anyStage, "2"), Data.userInfo.gold);
+
+		// A new day's award setup sends no counts: the day starts from none.
+		PlayerPrefs.SetString("C2SManager.AwardDay", "");
+		ReopenMenu();
+		Assert.Equal(0, Data.taskSchedule.completeAnyStageTimes);
 	}
 
 	[Fact]

@@ -105,6 +105,7 @@ public class ShopTests : GameTest, IDisposable
 		StartWith(-1);
 		Host.Command("tap Menu/WeaponShop ResetWeaponShop");
 		Host.Command("tap Menu/WeaponShop Invoke_BuyWeaponBtn");
+		Assert.Contains("/weaponNameText: " + GlobalText.WeaponName_5Star + "Laser\n", Printed("show Menu/WeaponShop/WeaponPage/ShopList"));
 		Host.Command("tap Menu/WeaponShop Invoke_ClickWeaponShopPanel 0");
 		Assert.True(UIMenuControl.singleton.WeaponInfoPlane.activeSelf);
 		Assert.Equal("Laser scatter gun", UIMenu_DetailWeaponInfo.singleton.text_Describe.Text);

@@ -173,6 +173,20 @@ public class StageTests : GameTest
 		Assert.Equal(MapUIState.SubStageSelect_Event, UIMenu_Stage.singleton.UIState);
 	}
 
+	[Fact]
+	public void EventScreenOpensARunningChapterListedAfterAnEndedOne()
+	{
+		StartWith(-1);
+		Data.chapterConfig[200] = Event(200, -9, -2);
+		Data.chapterConfig[300] = Event(300, -1, 6);
+		Tap("Invoke_ActivityPanel");
+		Stage_ActivityEvent events = Stage_ActivityEvent.singleton;
+		Assert.Equal(GlobalText.Activity_ThirdChapter_Name, events.text_EveryActivityName[1].Text);
+		Assert.Equal("Invoke_StageEvent(300)", events.Btn_Activity[1].methodWithParam);
+		Tap("Invoke_StageEvent", 300);
+		Assert.Equal(events.text_EveryActivityTime[1].Text, events.text_RemainTime.Text);
+	}
+
 	static ChapterInfo Event(int id, int beginDays, int endDays)
 	{
 		return new ChapterInfo { chapterId = id, type = 2, stageLimitTimes = 3, APMultiple = 1,

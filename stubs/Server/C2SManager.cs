@@ -25,6 +25,17 @@ public class C2SManager
 
 	const string SystemAwards = "SystemAwards/SystemAwards", DailyTaskAwards = "DailyTaskAwards/DailyTaskAwards";
 
+	// The day's counts by the names the daily tasks' conditions give them, each beside the
+	// DailyTaskBase field that the game saves it in.
+	static readonly string[] DayCounts = {
+		"FINISH_ANY_LEVEL_TIMES", "completeAnyStageTimes", "FINISH_EVENT_LEVEL_TIMES", "completeActivityStageTimes",
+		"FRIEND_LOTTERY_TIMES", "friendPointLotteryTimes", "GEM_LOTTERY_TIMES", "gemLotteryTimes",
+		"UPDATE_FIRE_WEAPON_TIMES", "strength_FireWeapon_Times", "UPDATE_WATER_WEAPON_TIMES", "strength_WaterWeapon_Times",
+		"UPDATE_WOOD_WEAPON_TIMES", "strength_WoodWeapon_Times", "UPDATE_3_STAR_WEAPON_TIMES", "strength_3Star_WeaponTimes",
+		"UPDATE_4_STAR_WEAPON_TIMES", "strength_4Star_WeaponTimes", "UPDATE_5_STAR_WEAPON_TIMES", "strength_5Star_WeaponTimes",
+		"SELL_FIRE_WEAPON_COUNT", "sell_FireWeapon_Times", "SELL_WATER_WEAPON_COUNT", "sell_WaterWeapon_Times",
+		"SELL_WOOD_WEAPON_COUNT", "sell_WoodWeapon_Times", "KILL_ENEMY_COUNT", "killZombieCounts", "BE_INVITED_TIMES", "invitedCounts" };
+
 	// The game passes no callbacks: the plugin answered the title scene itself. The sign-in's
 	// answer carried the server's event calendar (the chapter activities), which the run data keeps
 	// in chapterConfig: here Resources/Chapters/chapterConfig, each BeginTime/EndTime given in days
@@ -95,9 +106,9 @@ public class C2SManager
 	// "0|Str:<achievements>Str:<day's tasks>Str:<claimed progress>Str:<day's counts>Str:<claimed
 	// tasks>Str:<messages>". The day's tasks are drawn once a day by the game's own
 	// DailyTaskAwardsXMLInfo.RefreshDailyTask (one of each type) and sent in the table's TASK_ID
-	// order. The day's counts are the ones the game saves (StatisticsDialyAwardData), loaded into
-	// the run data, and cleared on a new day, which starts at 3 a.m. (GlobalText.Award_TipContent).
-	// No messages.
+	// order. The day's counts are the ones the game saves (StatisticsDialyAwardData), under the
+	// names of DayCounts; a new day, which starts at 3 a.m. (GlobalText.Award_TipContent), zeroes
+	// them and sends none. No messages.
 	public void GetConfigAwardInfo(EventResult ok, EventResult fail)
 	{
 		string today = DateTime.Now.AddHours(-3).ToString("yyyy-MM-dd");
@@ -112,13 +123,23 @@ public class C2SManager
 			PlayerPrefs.SetString("C2SManager.DailyTasks", ids);
 			PlayerPrefs.SetString("C2SManager.DailyClaimed", ";");
 		}
-		GameType("StatisticsDialyAwardData").GetMethod(newDay ? "ClearAwardInfo_Daily" : "GetAwardInfo_Daily").Invoke(null, null);
+		object profile = GameType("ProfileManager").GetMethod("GetSingleton").Invoke(null, null);
+		Dictionary<string, string> counts = new Dictionary<string, string>();
+		for (int i = 0; i < DayCounts.Length; i += 2)
+		{
+			object[] key = { "DailyAward_Schedule_" + DayCounts[i + 1], 0 };
+			if (newDay)
+				profile.GetType().GetMethod("SetInt").Invoke(profile, key);
+			else
+				counts[DayCounts[i]] = "" + profile.GetType().GetMethod("GetInt", new[] { typeof(string), typeof(int) }).Invoke(profile, key);
+		}
 		List<Dictionary<string, string>> claimed = new List<Dictionary<string, string>>();
 		foreach (string id in PlayerPrefs.GetString("C2SManager.DailyClaimed").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
 			claimed.Add(new Dictionary<string, string> { { "TASK_ID", id } });
 		ok("0|Str:" + JsonConvert.SerializeObject(Rows(SystemAwards, null))
 			+ "Str:" + JsonConvert.SerializeObject(Rows(DailyTaskAwards, PlayerPrefs.GetString("C2SManager.DailyTasks")))
-			+ "Str:" + PlayerPrefs.GetString("C2SManager.AwardProgress", "[]") + "Str:[]Str:" + JsonConvert.SerializeObject(claimed) + "Str:[]");
+			+ "Str:" + PlayerPrefs.GetString("C2SManager.AwardProgress", "[]") + "Str:" + (newDay ? "[]" : JsonConvert.SerializeObject(counts))
+			+ "Str:" + JsonConvert.SerializeObject(claimed) + "Str:[]");
 	}
 
 	// An achievement or activity award, once: its claim is kept as "<condition key>_GET_PROGRESS"
