@@ -123,16 +123,13 @@ public class C2SManager
 			PlayerPrefs.SetString("C2SManager.DailyTasks", ids);
 			PlayerPrefs.SetString("C2SManager.DailyClaimed", ";");
 		}
-		object profile = GameType("ProfileManager").GetMethod("GetSingleton").Invoke(null, null);
+		Type schedule = GameType("DailyTaskBase");
+		if (newDay)
+			GameType("EntityTool").GetMethod("Entity2Profile").MakeGenericMethod(schedule).Invoke(null, new[] { Activator.CreateInstance(schedule), "DailyAward_Schedule_" });
+		object day = GameType("EntityTool").GetMethod("Profile2Entity").MakeGenericMethod(schedule).Invoke(null, new object[] { "DailyAward_Schedule_" });
 		Dictionary<string, string> counts = new Dictionary<string, string>();
 		for (int i = 0; i < DayCounts.Length; i += 2)
-		{
-			object[] key = { "DailyAward_Schedule_" + DayCounts[i + 1], 0 };
-			if (newDay)
-				profile.GetType().GetMethod("SetInt").Invoke(profile, key);
-			else
-				counts[DayCounts[i]] = "" + profile.GetType().GetMethod("GetInt", new[] { typeof(string), typeof(int) }).Invoke(profile, key);
-		}
+			counts[DayCounts[i]] = "" + Get(day, DayCounts[i + 1]);
 		List<Dictionary<string, string>> claimed = new List<Dictionary<string, string>>();
 		foreach (string id in PlayerPrefs.GetString("C2SManager.DailyClaimed").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
 			claimed.Add(new Dictionary<string, string> { { "TASK_ID", id } });
